@@ -1,0 +1,36 @@
+[System.Serializable]
+public class RoateAroundParent : UnityEngine.MonoBehaviour
+{
+	private int spinSpeed;
+	public bool doUp;
+	public bool doRight;
+	public bool doForward;
+	public float speedRange;
+	public virtual void  Start()
+	{
+		// Re-rolls until the speed is non-zero. The cast truncates toward zero, so a speedRange
+		// below 1 can never leave this loop.
+		while (spinSpeed == 0)
+		{
+			spinSpeed = (int)UnityEngine.Random.Range(-speedRange, speedRange);
+		}
+	}
+	
+	public virtual void  Update()
+	{
+		if (doUp)
+		{
+			// Each enabled axis adds its own rotation around the parent's position, at 50 ×
+			// spinSpeed degrees per second.
+			transform.RotateAround(transform.parent.position, transform.up, UnityEngine.Time.deltaTime * 50 * spinSpeed);
+		}
+		if (doRight)
+		{
+			transform.RotateAround(transform.parent.position, transform.right, UnityEngine.Time.deltaTime * 50 * spinSpeed);
+		}
+		if (doForward)
+		{
+			transform.RotateAround(transform.parent.position, transform.forward, UnityEngine.Time.deltaTime * 50 * spinSpeed);
+		}
+	}
+}

@@ -1,0 +1,43 @@
+using UnityEngine;
+using System;
+
+[Serializable]
+public class fps : MonoBehaviour
+{
+    /// <summary>
+    /// Seconds between display refreshes, 0.5 by default.
+    /// </summary>
+    public float updateInterval;
+    private float accum;
+    private int frames;
+    private float timeleft;
+    private UnityEngine.UI.Text _myText;
+
+    public fps()
+    {
+        updateInterval = 0.5f;
+    }
+
+    public virtual void Start()
+    {
+        _myText = (UnityEngine.UI.Text)(gameObject.GetComponent(typeof(UnityEngine.UI.Text)));
+        timeleft = updateInterval;
+    }
+
+    public virtual void Update()
+    {
+        timeleft -= Time.deltaTime;
+        // Sums the frame rate in game time, so at timeScale 2 a 60 fps frame counts as 120.
+        accum += Time.timeScale / Time.deltaTime;
+        frames++;
+        // Shows the mean over the interval, e.g. 30 frames summing to 1800 prints "60.00", then
+        // resets.
+        if (!(timeleft > 0))
+        {
+            _myText.text = (string.Empty + (accum / frames).ToString("f2"));
+            timeleft = updateInterval;
+            accum = 0;
+            frames = 0;
+        }
+    }
+}

@@ -1,0 +1,11 @@
+[System.Serializable]
+public class showLocalPosition : UnityEngine.MonoBehaviour
+{
+	public UnityEngine.Vector3 myLocalPos;
+	public virtual void  Start()
+	{
+		// Logs the starting local position once.
+		myLocalPos = transform.localPosition;
+		UnityEngine.Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition("pos local ", myLocalPos));
+	}
+}
