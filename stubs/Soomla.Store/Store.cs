@@ -1,0 +1,15 @@
+// Plain stand-in for the Soomla billing store (Soomla.Store): BuyItem answers unpaid and gives
+// nothing; VirtualCurrency holds its item ID.
+namespace Soomla.Store
+{
+	public class VirtualCurrency
+	{
+		public string Name, Description, ID;
+		public VirtualCurrency(string name, string description, string itemId) { Name = name; Description = description; ID = itemId; }
+	}
+
+	public static class StoreInventory
+	{
+		public static void BuyItem(string itemId) { UnityEngine.Debug.Log("[store] purchase of " + itemId + " not paid: nothing given"); }
+	}
+}
