@@ -66,8 +66,11 @@ public class Host
 				case "toggle": Find(p[1]).GetComponent<Toggle>().isOn = p[2] == "on"; break;
 				case "touch": Input.Press(Number(p[1]), Number(p[2])); Engine.Frame(); break;
 				case "drag": Input.Drag(Number(p[1]), Number(p[2])); Engine.Frame(); break;
-				case "release": Input.Release(); Engine.Frame(); break;
-				case "show": output.WriteLine(Show(Find(p[1]))); break;
+				case "release":
+					if (p.Length > 2) Input.Drag(Number(p[1]), Number(p[2]));
+					Input.Release(); Engine.Frame();
+					break;
+				case "show": output.WriteLine(Show(Find(line.Trim().Substring(5).Trim()))); break;
 				case "prefs": foreach (string l in PlayerPrefs.Lines()) output.WriteLine(l); break;
 				case "quit": Application.Quit(); break;
 				default: output.WriteLine("unknown command: " + p[0]); break;

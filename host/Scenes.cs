@@ -96,7 +96,7 @@ public static class Scenes
 
 	public static void Menu()
 	{
-		GameObject cam = Camera("Main Camera", Assets.menuTheme);
+		GameObject cam = Camera("Camera", Assets.menuTheme);
 		AudioSource music = cam.GetComponent<AudioSource>();
 		music.Play();
 		GameObject canvas = Ui("Canvas", null);
@@ -144,7 +144,7 @@ public static class Scenes
 	public static void Game()
 	{
 		GameObject canvas = Ui("Canvas", null);
-		GameObject cam = Camera("Main Camera", Assets.normalTheme, 0.3f);
+		GameObject cam = Camera("Camera", Assets.normalTheme, 0.3f);
 		cam.transform.position = new Vector3(0, -4, -1712);
 		AudioSource music = cam.GetComponent<AudioSource>();
 		Camera camera = cam.GetComponent<Camera>();
@@ -343,7 +343,7 @@ public static class Scenes
 
 	public static void Shop()
 	{
-		GameObject cam = Camera("Main Camera", Assets.menuTheme);
+		GameObject cam = Camera("Camera", Assets.menuTheme);
 		AudioSource music = cam.GetComponent<AudioSource>();
 		music.Play();
 		GameObject canvas = Ui("Canvas", null);
@@ -423,7 +423,7 @@ public static class Scenes
 		player.AddComponent<SphereCollider>().radius = 1;
 		move m = player.AddComponent<move>();
 		player.AddComponent<CollisionDetection>();
-		GameObject cam = Camera("Main Camera", Assets.normalTheme);
+		GameObject cam = Camera("Camera", Assets.normalTheme);
 		cam.transform.parent = player.transform;
 		cam.transform.localPosition = new Vector3(0, 2, -10);
 		cam.GetComponent<AudioSource>().Play();

@@ -386,7 +386,7 @@ public class levelManager : MonoBehaviour {
 	{
 
 		Debug.Log(" zaczynam Bariery ");
-		mySpawner.UpdateSpawners( 0, 0 );
+		mySpawner.UpdateSpawners( 0, 1 );
 		
 		
 		
