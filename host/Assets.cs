@@ -9,7 +9,7 @@ public static class Assets
 {
 	public static readonly Texture[] tiles = { new Texture("round"), new Texture("rect"), new Texture("hex") };
 	public static readonly Material tunnel = new Material("Tunnel"), gem = new Material("Gem"), shield = new Material("Shield"), clock = new Material("Clock");
-	public static readonly AudioClip menuTheme = Tone("MenuTheme", 20, 55, 110), normalTheme = Tone("NormalTheme", 30, 65, 130), eventTheme = Tone("EventTheme", 20, 49, 98);
+	public static readonly AudioClip menuTheme = Tone("MenuTheme", 20, 55, 110), normalTheme = Tone("NormalTheme", 30, 33, 130), eventTheme = Tone("EventTheme", 20, 49, 98);
 	public static readonly AudioClip glass = Tone("Glass", 0.3f, 1800), whoop = Tone("Whoop", 0.3f, 600), textIn = Tone("TextIn", 0.3f, 900), boom = Tone("Boom", 0.4f, 80), good = Tone("Good", 0.3f, 1200);
 
 	public static GameObject segment, gemPrefab, mine, bigMine, barrier, shards, stick, web, goodText, badText, audioPlayer,

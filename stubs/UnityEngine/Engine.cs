@@ -200,6 +200,7 @@ namespace UnityEngine
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
 			List<GameObject> made = new List<GameObject>();
 			GameObject copy = CopyTree(source, null, map, made);
+			copy.name += "(Clone)";
 			foreach (var pair in map) if (pair.Key is Component && !(pair.Key is Transform)) CopyFields(pair.Key, pair.Value, map);
 			if (place != null) place(copy.transform);
 			foreach (GameObject go in made) objects.Add(go);
