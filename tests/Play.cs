@@ -38,6 +38,8 @@ public sealed class Play : IDisposable
 	public GameObject Find(string name) { return Host.Find(name); }
 	public T Get<T>(string name) where T : class { return Find(name).GetComponent<T>(); }
 	public int Children(string name) { return Find(name).transform.childCount; }
+	/// <summary>An angle from 0..360 as -180..180.</summary>
+	public static float Signed(float angle) { return angle > 180 ? angle - 360 : angle; }
 	public static string Pref(string line) { foreach (string l in PlayerPrefs.Lines()) if (l.StartsWith(line)) return l; return null; }
 
 	public void Dispose()
