@@ -142,3 +142,109 @@ public class TunnelAndPlayerTests
 		}
 	}
 }
+
+public class SpawnAndCollisionTests
+{
+	static int Alive(string name)
+	{
+		int n = 0;
+		foreach (GameObject go in Engine.sceneObjects) if (go.name == name) n++;
+		return n;
+	}
+
+	static string Said(Play p, string label)
+	{
+		foreach (Transform child in p.Find(label).transform) if (child.name == "Text") return child.GetComponent<TextMesh>().text;
+		return null;
+	}
+
+	static GameObject At(Play p, GameObject prefab)
+	{
+		return (GameObject)Object.Instantiate(prefab, p.Find("Ship").transform.position, Quaternion.identity);
+	}
+
+	[Fact]
+	public void SpawnerMakesGemsAndMinesThenControlledBigMineBarrierAndPipeModes()
+	{
+		using (Play p = Play.Game())
+		{
+			p.Wait(16);
+			NewSpawn spawner = p.Get<NewSpawn>("SpawnerController");
+			Assert.InRange(System.Math.Abs(spawner.spinSpeed), 5, 20);
+			int gems = Alive("Gem(Clone)"), mines = Alive("Mine(Clone)");
+			for (int i = 0; i < 200; i++) p.Do("send SpawnerController SpawnManager");
+			float share = (Alive("Gem(Clone)") - gems) / (float)(Alive("Gem(Clone)") - gems + Alive("Mine(Clone)") - mines);
+			Assert.InRange(share, 0.12f, 0.28f);
+
+			p.Do("send LevelManager DarknessEventHandler").Wait(0.05f);
+			gems = Alive("Gem(Clone)"); mines = Alive("Mine(Clone)");
+			p.Do("send SpawnerController ControlledSpawnManager");
+			Assert.Equal(gems + 1, Alive("Gem(Clone)"));
+			Assert.Equal(mines + 2, Alive("Mine(Clone)"));
+
+			p.Do("send LevelManager BigMinesEventHandler").Wait(0.05f);
+			p.Do("send SpawnerController ControlledSpawnManager");
+			Assert.Equal(1, Alive("BigMine(Clone)"));
+
+			p.Do("send LevelManager BarriersEventHandler").Wait(4.1f);
+			Assert.Equal(3, Alive("Barrier(Clone)"));
+			p.Do("send LevelManager PipesEventHandler").Wait(1.1f);
+			Assert.InRange(p.Children("Web(Clone)"), 2, 3);
+		}
+	}
+
+	[Fact]
+	public void HitsCostOrRefillFuelUnlessShieldedAndMarkersEnterAndLeaveEvents()
+	{
+		using (Play p = Play.Game())
+		{
+			p.Wait(3).Do("send ScoreManager PauseInvokes");
+			ScoreManager score = p.Get<ScoreManager>("ScoreManager");
+			float fuel = score.myFuel, leak = score.FuelLeakSpeed;
+			At(p, Assets.mine);
+			p.Wait(0.05f);
+			Assert.Equal(fuel - (20 * leak + 10) - leak, score.myFuel, 3);
+			Assert.Contains(Said(p, "BadText(Clone)"), new[] { "NOOO!", "Aggh", "Meh", "OOOPS", "BOOOM!" });
+
+			fuel = score.myFuel; leak = score.FuelLeakSpeed;
+			At(p, Assets.gemPrefab);
+			p.Wait(0.05f);
+			Assert.Equal(fuel + (11 * leak + 5) - leak, score.myFuel, 3);
+			Assert.Contains(Said(p, "GoodText(Clone)"), new[] { "Refill!", "Race Go On!", "Like It", "MOOOOORE", "That's right!" });
+
+			fuel = score.myFuel; leak = score.FuelLeakSpeed;
+			At(p, Assets.stick);
+			p.Wait(0.05f);
+			Assert.Equal(fuel - (20 * leak + 10) - leak, score.myFuel, 3);
+			fuel = score.myFuel; leak = score.FuelLeakSpeed;
+			foreach (Transform spike in At(p, Assets.bigMine).transform) { spike.position -= Vector3.up * 10; break; }
+			p.Wait(0.05f);
+			Assert.Equal(fuel - (40 * leak + 10) - leak, score.myFuel, 3);
+
+			p.Do("send EffectManager ActivateShield").Wait(0.1f);
+			Assert.True(p.Find("Shield").active);
+			fuel = score.myFuel;
+			GameObject mine = At(p, Assets.mine);
+			p.Wait(0.05f);
+			Assert.Equal(fuel, score.myFuel);
+			Assert.True(mine == null);
+			p.Wait(3);
+			Assert.False(p.Find("Shield").active);
+
+			At(p, p.Find("SlowBox"));
+			p.Wait(0.05f);
+			Assert.Equal(1 / 3f, Time.timeScale, 3);
+
+			At(p, Assets.eventMarker).GetComponent<levelInfo>().Set("InverseEvent", true);
+			p.Wait(0.05f);
+			Assert.Equal(-1, p.Get<rotatonMove>("Rotator").inversion);
+			Assert.Equal("InverseEvent", p.Get<Text>("LevelText").text);
+			GameObject marker = At(p, Assets.eventMarker);
+			marker.GetComponent<levelInfo>().Set("InverseEvent", false);
+			p.Wait(0.05f);
+			Assert.Equal(1, p.Get<rotatonMove>("Rotator").inversion);
+			Assert.Equal("Boring Again...", p.Get<Text>("EventTitle").text);
+			Assert.True(marker == null);
+		}
+	}
+}
