@@ -248,3 +248,69 @@ public class SpawnAndCollisionTests
 		}
 	}
 }
+
+public class FuelEventAndPanelTests
+{
+	static GameObject At(Play p, GameObject prefab)
+	{
+		return (GameObject)Object.Instantiate(prefab, p.Find("Ship").transform.position, Quaternion.identity);
+	}
+
+	[Fact]
+	public void FuelLeaksFasterGemsScoreAndPayCrashesVibrateAndTheEndSendsTheScore()
+	{
+		using (Play p = Play.Game())
+		{
+			ScoreManager score = p.Get<ScoreManager>("ScoreManager");
+			p.Wait(10.1f);
+			Assert.Equal(0.5f + 11 * 0.005f, score.FuelLeakSpeed, 4);
+			Assert.Equal(100 - 11 * 0.5f - 55 * 0.005f, score.myFuel, 3);
+			At(p, Assets.gemPrefab);
+			p.Wait(0.3f);
+			Assert.Equal(20, score.myScore);
+			Assert.Equal("20", p.Get<Text>("Score").text);
+			Assert.Equal("int cash 1", Play.Pref("int cash"));
+			Assert.NotEqual(0, p.Find("Spin").transform.localEulerAngles.x);
+			At(p, Assets.mine);
+			p.Wait(0.5f);
+			Assert.Equal(1, p.Count("[device] vibrate"));
+			Assert.True(p.Find("Stars").active);
+			p.Wait(1);
+			Assert.False(p.Find("Stars").active);
+			p.Wait(20);
+			Assert.Equal(1, p.Count("[sign-in] achievement ACHIEVEMENT_ID_ACCIDENTLESS at 100"));
+			score.myFuel = 0;
+			p.Wait(8);
+			Assert.True(p.Find("LosePanel").active);
+			Assert.Contains("[sign-in] score 20 on LEADERBOARD_ID_HIGHSCORE", p.Log);
+		}
+	}
+
+	[Fact]
+	public void EventsAreDrawnEachCycleLongerEnteredAndLeftAndPausingStopsThem()
+	{
+		using (Play p = Play.Game())
+		{
+			levelManager level = p.Get<levelManager>("LevelManager");
+			level.noEventTime = 2;
+			level.eventTime = 3;
+			p.Wait(4.1f);
+			Assert.Equal(9, level.LevelList.Count);
+			Assert.Equal("int EventCounter 1", Play.Pref("int EventCounter"));
+			Assert.Contains("[sign-in] achievement ACHIEVEMENT_ID_GEOGRAPH at 100", p.Log);
+			string drawn = p.Find("EventController(Clone)").GetComponent<levelInfo>().levelName;
+			Assert.Equal("int " + drawn + " 1", Play.Pref("int " + drawn));
+			p.Wait(3);
+			Assert.Equal(7, level.noEventTime);
+			Assert.Equal(5, level.eventTime);
+			p.Wait(8);
+			Assert.Contains("Boring Again...", p.Log + p.Get<Text>("EventTitle").text);
+			Assert.Equal("NormalTheme", p.Get<AudioSource>("Camera").clip.name);
+			p.Wait(1);
+			Assert.Equal(8, level.LevelList.Count);
+			Assert.DoesNotContain(drawn, level.LevelList);
+			p.Do("send LevelManager Pause").Wait(30);
+			Assert.Equal(8, level.LevelList.Count);
+		}
+	}
+}
