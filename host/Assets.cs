@@ -10,7 +10,7 @@ public static class Assets
 	public static readonly Texture[] tiles = { new Texture("round"), new Texture("rect"), new Texture("hex") };
 	public static readonly Material tunnel = new Material("Tunnel"), gem = new Material("Gem"), shield = new Material("Shield"), clock = new Material("Clock");
 	public static readonly AudioClip menuTheme = Tone("MenuTheme", 20, 55, 110), normalTheme = Tone("NormalTheme", 30, 33, 130), eventTheme = Tone("EventTheme", 20, 49, 98);
-	public static readonly AudioClip glass = Tone("Glass", 0.3f, 1800), whoop = Tone("Whoop", 0.3f, 600), textIn = Tone("TextIn", 0.3f, 900), boom = Tone("Boom", 0.4f, 80), good = Tone("Good", 0.3f, 1200);
+	public static readonly AudioClip[] glass = Tones("Glass", 1800), whoop = Tones("Whoop", 600), textIn = Tones("TextIn", 900), boom = Tones("Boom", 80), good = Tones("Good", 1200);
 
 	public static GameObject segment, gemPrefab, mine, bigMine, barrier, shards, stick, web, goodText, badText, audioPlayer,
 		ripple, ripple2, eventMarker, spawnPoint, purchaseEffect, goodBall, badBall, slower, spiner, acc, converter, heart, shaker;
@@ -111,6 +111,12 @@ public static class Assets
 		go.AddComponent<ball>();
 		go.AddComponent<destroy>();
 		return go;
+	}
+
+	/// <summary>Three short effect clips a fifth apart.</summary>
+	static AudioClip[] Tones(string name, float hz)
+	{
+		return new[] { Tone(name, 0.3f, hz), Tone(name + "2", 0.3f, hz * 1.5f), Tone(name + "3", 0.3f, hz * 2.25f) };
 	}
 
 	/// <summary>A clip of sines at the given frequencies, fading out for short effects.</summary>

@@ -315,8 +315,8 @@ public static class Scenes
 		barriers.mySwipeCounterText = swipeCounter; barriers.mySwagManager = swag; barriers.myAudioManager = sound;
 		barriers.myPanelManager = panels; barriers.myPipesPanel = pipesPanel; barriers.myAchievManager = achiev;
 
-		sound.glassBreakSounds = new[] { Assets.glass }; sound.whoopSounds = new[] { Assets.whoop }; sound.titleGetInSounds = new[] { Assets.textIn };
-		sound.powerUpsSounds = new[] { Assets.good }; sound.badSounds = new[] { Assets.boom }; sound.myAudioPlayer = Assets.audioPlayer;
+		sound.glassBreakSounds = Assets.glass; sound.whoopSounds = Assets.whoop; sound.titleGetInSounds = Assets.textIn;
+		sound.powerUpsSounds = Assets.good; sound.badSounds = Assets.boom; sound.myAudioPlayer = Assets.audioPlayer;
 		sound.maxSoundsAtOnce = 5; sound.myCameraAudioSource = music; sound.mainSoundVolume = 0.3f;
 		sound.normalTheme = Assets.normalTheme; sound.eventTheme = Assets.eventTheme;
 

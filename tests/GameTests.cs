@@ -314,3 +314,107 @@ public class FuelEventAndPanelTests
 		}
 	}
 }
+
+public class BarrierPipeSlowAndPumpTests
+{
+	/// <summary>A copy of the prefab 50 ahead of the camera, on the screen's centre.</summary>
+	static GameObject Ahead(Play p, GameObject prefab)
+	{
+		Transform cam = p.Find("Camera").transform;
+		return (GameObject)Object.Instantiate(prefab, cam.position + cam.forward * 50, cam.rotation);
+	}
+
+	[Fact]
+	public void TapBreaksABarrierAndSwipesCutPipesBuildingTheCombo()
+	{
+		using (Play p = Play.Game())
+		{
+			p.Wait(3).Do("send LevelManager BarriersEvent");
+			ScoreManager score = p.Get<ScoreManager>("ScoreManager");
+			GameObject barrier = Ahead(p, Assets.barrier);
+			p.Wait(0.05f).Do("touch 640 360", "release");
+			Assert.True(barrier == null);
+			Assert.Equal(20, score.myScore);
+			Assert.NotNull(p.Find("Shards(Clone)"));
+			Assert.Contains(p.Get<SoundManager>("SoundManager").myPlayers, a => a.isPlaying && a.clip.name.StartsWith("Glass"));
+
+			p.Do("send LevelManager EndOfBarriersEvent");
+			BarrierManager barriers = p.Get<BarrierManager>("BarrierManager");
+			for (int i = 0; i < 3; i++)
+			{
+				GameObject pipe = Ahead(p, Assets.stick);
+				p.Wait(0.05f).Do("touch 640 360", "drag 660 360", "release 900 360");
+				Assert.True(pipe == null);
+			}
+			Assert.Equal(2, barriers.swipeCounter);
+			Assert.Equal("2", p.Get<Text>("SwipeCounter").text);
+			Assert.True(p.Get<Text>("SwipeCounter").enabled);
+			p.Wait(3);
+			Assert.False(p.Get<Text>("SwipeCounter").enabled);
+
+			p.Do("send LevelManager PipesEventHandler", "send LevelManager PipesEvent");
+			Assert.True(p.Find("PipesPanel").active);
+			p.Wait(1).Do("touch 640 360", "release 900 360");
+			Assert.False(p.Find("PipesPanel").active);
+			p.Wait(0.1f);
+			Assert.False(p.Get<NewSpawn>("SpawnerController").pipes);
+			p.Do("send LevelManager EndOfPipesEvent");
+			Assert.Matches("^(Nice|Great|Sweet) 2!$", p.Get<Text>("NiceText").text);
+		}
+	}
+
+	[Fact]
+	public void SlowBoxSlowsTimeSoundAndBackgroundThenEasesBackWithANearMissLine()
+	{
+		using (Play p = Play.Game())
+		{
+			p.Wait(3);
+			AudioSource music = p.Get<AudioSource>("Camera");
+			Object.Instantiate(p.Find("SlowBox"), p.Find("Ship").transform.position, Quaternion.identity);
+			p.Wait(0.05f);
+			Assert.Equal(1 / 3f, Time.timeScale, 3);
+			Assert.Equal(0.1f, music.volume, 3);
+			Assert.Equal(1 / 3f, music.pitch, 3);
+			Assert.Equal(0.2f, p.Get<Image>("VintageBackground").color.a, 3);
+			Assert.Contains("[sign-in] achievement ACHIEVEMENT_ID_DODGEMASTER at 100", p.Log);
+			p.Wait(3);
+			Assert.Equal(1, Time.timeScale);
+			Assert.Equal(0.3f, music.volume, 3);
+			Assert.Contains(p.Get<Text>("NiceText").text, new[] { "Close one!", "Phew!", "That was near" });
+		}
+	}
+
+	[Fact]
+	public void EmptyTankOpensThePumpTapsReviveASecondEmptyTankLosesAndAnAdRevives()
+	{
+		using (Play p = Play.Game())
+		{
+			ScoreManager score = p.Get<ScoreManager>("ScoreManager");
+			p.Wait(3);
+			score.myFuel = 0;
+			p.Wait(1.1f);
+			Assert.True(p.Find("PumpItPanel").active);
+			Assert.False(p.Get<newProceduralmeshMaking>("Tunnel").enabled);
+			p.Wait(0.5f);
+			for (int i = 0; i < 15 && p.Find("PumpItPanel").active; i++) p.Do("touch 640 360", "release");
+			Assert.False(p.Find("PumpItPanel").active);
+			Assert.True(p.Find("Shield").active);
+			Assert.False(score.didLose);
+			Assert.True(p.Get<newProceduralmeshMaking>("Tunnel").enabled);
+
+			score.myFuel = 0;
+			p.Wait(1.1f);
+			Assert.True(p.Find("LosePanel").active);
+			Assert.Contains("[sign-in] score 40 on LEADERBOARD_ID_HIGHSCORE", p.Log);
+			p.Wait(3);
+			Assert.InRange(((RectTransform)p.Find("TimeBar").transform).sizeDelta.x, 479, 561);
+			Advertisement_initialise();
+			p.Do("send ResurectManager WatchAdd");
+			Assert.False(p.Find("LosePanel").active);
+			Assert.False(score.didLose);
+			Assert.Equal(":( :( :(", p.Get<Text>("WatchAdInfo").text);
+		}
+	}
+
+	static void Advertisement_initialise() { UnityEngine.Advertisements.Advertisement.Initialize("test", true); }
+}
