@@ -418,3 +418,127 @@ public class BarrierPipeSlowAndPumpTests
 
 	static void Advertisement_initialise() { UnityEngine.Advertisements.Advertisement.Initialize("test", true); }
 }
+
+public class PanelLightSoundTests
+{
+	[Fact]
+	public void PanelDarkensLowersPitchAndPausesEverySystemUntilClosed()
+	{
+		using (Play p = Play.Game())
+		{
+			p.Wait(3).Do("send LevelManager FogEvent", "send LevelManager ShowInfo").Wait(5);
+			Assert.Equal("Mist in the air, be carefull!", p.Get<Text>("InfoPanel").text);
+			Assert.Equal(1, p.Get<Image>("PanelBackground").color.a);
+			Assert.Equal(0, p.Get<AudioSource>("Camera").pitch);
+			Transform head = p.Find("Tunnel").transform, player = p.Find("Player").transform;
+			Vector3 headAt = head.position, playerAt = player.position;
+			float fuel = p.Get<ScoreManager>("ScoreManager").myFuel;
+			p.Wait(2);
+			Assert.Equal(headAt, head.position);
+			Assert.Equal(playerAt, player.position);
+			Assert.Equal(fuel, p.Get<ScoreManager>("ScoreManager").myFuel);
+			Assert.False(p.Get<PlayerColl>("Ship").enabled);
+			p.Do("send LevelManager HideInfo").Wait(3);
+			Assert.False(p.Find("InfoPanel").active);
+			Assert.Equal(0, p.Get<Image>("PanelBackground").color.a);
+			Assert.Equal(1, p.Get<AudioSource>("Camera").pitch);
+			Assert.True(head.position.z > headAt.z + 100);
+			Assert.True(player.position.z > playerAt.z + 100);
+		}
+	}
+
+	static float Brightness(Color c) { return new Vector3(c.r, c.g, c.b).magnitude; }
+
+	[Fact]
+	public void LightTakesBrightRandomColoursChangesFastOnRequestAndFlashes()
+	{
+		using (Play p = Play.Game())
+		{
+			Light light = p.Get<Light>("Light");
+			for (int i = 0; i < 3; i++)
+			{
+				Color before = light.color;
+				p.Wait(8);
+				Assert.NotEqual(before, light.color);
+				Assert.True(Brightness(light.color) > 0.3f);
+			}
+			p.Do("send LevelManager BigMinesEventHandler", "send LevelManager BigMinesEvent").Wait(4);
+			Assert.True(light.color.r > 0.95f && light.color.g < 0.05f && light.color.b < 0.05f);
+			p.Do("send LevelManager EpilepsiaEvent").Wait(0.05f);
+			Color flash = light.color;
+			p.Wait(0.05f);
+			Assert.NotEqual(flash, light.color);
+			Assert.Equal(light.color, p.Get<Camera>("Camera").backgroundColor);
+		}
+	}
+
+	[Fact]
+	public void EffectsPlayFromThePoolAndTheEventThemeResumesTheNormalThemeWhereItStopped()
+	{
+		using (Play p = Play.Game())
+		{
+			p.Wait(4);
+			SoundManager sound = p.Get<SoundManager>("SoundManager");
+			AudioSource music = p.Get<AudioSource>("Camera");
+			Assert.Equal(5, sound.myPlayers.Length);
+			sound.PlaySound(SoundsTypes.boom);
+			sound.PlaySound(SoundsTypes.boom);
+			Assert.True(sound.myPlayers[0].isPlaying && sound.myPlayers[1].isPlaying);
+			Assert.StartsWith("Boom", sound.myPlayers[1].clip.name);
+			float at = music.time;
+			p.Do("send SoundManager ChangeTheme").Wait(2);
+			Assert.Equal("EventTheme", music.clip.name);
+			p.Do("send SoundManager ChangeTheme");
+			Assert.Equal("NormalTheme", music.clip.name);
+			Assert.Equal(at, music.time, 1);
+			Assert.True(music.isPlaying);
+		}
+		using (Play p = Play.Game("int music 0"))
+		{
+			p.Wait(1);
+			SoundManager sound = p.Get<SoundManager>("SoundManager");
+			Assert.False(p.Get<AudioSource>("SoundManager").enabled);
+			Assert.False(p.Get<AudioSource>("Camera").isPlaying);
+			sound.PlaySound(SoundsTypes.good);
+			Assert.DoesNotContain(sound.myPlayers, a => a.isPlaying);
+		}
+	}
+
+	[Fact]
+	public void MusicSpectrumSpawnsRipplesThatGrowAndFadeWhenVisualIsOn()
+	{
+		using (Play p = Play.Game("int visual 1"))
+		{
+			p.Wait(3);
+			Assert.True(p.Children("RippleManager") > 4);
+			GameObject ripple = null;
+			foreach (Transform r in p.Find("RippleManager").transform) ripple = r.gameObject;
+			float scale = ripple.transform.localScale.x, alpha = ripple.GetComponent<Image>().color.a;
+			p.Wait(0.1f);
+			Assert.True(ripple.transform.localScale.x > scale);
+			Assert.True(ripple.GetComponent<Image>().color.a < alpha);
+			p.Wait(0.5f);
+			Assert.True(ripple == null);
+		}
+		using (Play p = Play.Game())
+		{
+			p.Wait(3);
+			Assert.Equal(0, p.Children("RippleManager"));
+		}
+	}
+
+	[Fact]
+	public void PlayAgainAndMenuFadeOutAndLoadTheirScenes()
+	{
+		using (Play p = Play.Game())
+		{
+			p.Wait(3).Do("send GameManager Play").Wait(0.2f);
+			Assert.True(p.Get<Image>("DarkImage").color.a > 0.5f);
+			p.Wait(1);
+			Assert.Equal("main", Application.loadedLevelName);
+			Assert.Equal(0, p.Get<ScoreManager>("ScoreManager").myScore);
+			p.Wait(3).Do("send GameManager Menu").Wait(1);
+			Assert.Equal("menu", Application.loadedLevelName);
+		}
+	}
+}
