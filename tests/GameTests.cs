@@ -408,6 +408,8 @@ public class BarrierPipeSlowAndPumpTests
 			Assert.Contains("[sign-in] score 40 on LEADERBOARD_ID_HIGHSCORE", p.Log);
 			p.Wait(3);
 			Assert.InRange(((RectTransform)p.Find("TimeBar").transform).sizeDelta.x, 479, 561);
+			Assert.Contains("nowa pozycja -100", p.Log);
+			Assert.InRange(p.Find("WatchAdInfo").transform.position.y, -116, -84);
 			Advertisement_initialise();
 			p.Do("send ResurectManager WatchAdd");
 			Assert.False(p.Find("LosePanel").active);
