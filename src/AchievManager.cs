@@ -23,6 +23,7 @@ public class AchievManager : MonoBehaviour {
 				case Achievements.DodgeMaster:		achievmentIdName="ACHIEVEMENT_ID_DODGEMASTER";			break;
 				case Achievements.Geograph:			achievmentIdName="ACHIEVEMENT_ID_GEOGRAPH";			break;
 				case Achievements.Destroyer:		achievmentIdName="ACHIEVEMENT_ID_DESTROYER";			break;
+				case Achievements.Slasher:			achievmentIdName="ACHIEVEMENT_ID_SLASHER";			break;
 	   }
 
 		// The finally block runs on success too, so this log appears on every call.

@@ -132,6 +132,7 @@ public class BarrierManager : MonoBehaviour {
                                 myAudioManager.PlaySound(SoundsTypes.breakGlass);
 
                                 // destroy after hit destroyer
+                                _barriersDestroyed++;
                                 if(_barriersDestroyed > 5)
                                 {
                                     myAchievManager.UnlockAchievement(Achievements.Destroyer, (_barriersDestroyed / 15));

@@ -46,6 +46,7 @@ namespace GooglePlayGames
 
 		public void ReportProgress(string achievementID, double value, Action<bool> callback)
 		{
+			if (achievementID == null) { Debug.Log("[sign-in] no such achievement"); callback(false); return; }
 			progress[achievementID] = value;
 			Debug.Log("[sign-in] achievement " + achievementID + " at " + value);
 			callback(authenticated);
