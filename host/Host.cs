@@ -104,7 +104,7 @@ public class Host
 	public static string Show(GameObject go)
 	{
 		StringBuilder s = new StringBuilder();
-		s.Append(go.name).Append(": active ").Append(go.activeInHierarchy).Append(", position ").Append(go.transform.position);
+		s.Append(go.name).Append(": active ").Append(go.activeInHierarchy).Append(", position ").Append(go.transform.position).Append(", rotation ").Append(go.transform.eulerAngles);
 		foreach (object c in go.GetComponents())
 		{
 			if (c is Text) s.Append(", text \"").Append(((Text)c).text).Append("\" ").Append(((Text)c).color);

@@ -4,8 +4,8 @@ namespace Soomla.Store
 {
 	public class VirtualCurrency
 	{
-		public string Name, Description, ID;
-		public VirtualCurrency(string name, string description, string itemId) { Name = name; Description = description; ID = itemId; }
+		public string ID;
+		public VirtualCurrency(string name, string description, string itemId) { ID = itemId; }
 	}
 
 	public static class StoreInventory

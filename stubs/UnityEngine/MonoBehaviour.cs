@@ -46,8 +46,6 @@ namespace UnityEngine
 		}
 
 		public void CancelInvoke(string methodName) { invokes.RemoveAll(e => e.name == methodName); }
-		public void CancelInvoke() { invokes.Clear(); }
-		public bool IsInvoking(string methodName) { return invokes.Exists(e => e.name == methodName); }
 
 		/// <summary>Runs the routine at once up to its first yield, then on in the frame loop.</summary>
 		public Coroutine StartCoroutine(IEnumerator routine)
