@@ -4,10 +4,6 @@ using Xunit;
 
 public class GameTests
 {
-	static GameObject At(Play p, GameObject prefab, string name = "Ship")
-	{
-		return (GameObject)Object.Instantiate(prefab, p.Find(name).transform.position, Quaternion.identity);
-	}
 
 	[Fact]
 	public void StartSetsSpeedsShipAndBloomAndShowsAnAdEveryThirdGame()
@@ -158,10 +154,6 @@ public class SpawnAndCollisionTests
 		return null;
 	}
 
-	static GameObject At(Play p, GameObject prefab)
-	{
-		return (GameObject)Object.Instantiate(prefab, p.Find("Ship").transform.position, Quaternion.identity);
-	}
 
 	[Fact]
 	public void SpawnerMakesGemsAndMinesThenControlledBigMineBarrierAndPipeModes()
@@ -201,45 +193,45 @@ public class SpawnAndCollisionTests
 			p.Wait(3).Do("send ScoreManager PauseInvokes");
 			ScoreManager score = p.Get<ScoreManager>("ScoreManager");
 			float fuel = score.myFuel, leak = score.FuelLeakSpeed;
-			At(p, Assets.mine);
+			p.AtShip(Assets.mine);
 			p.Wait(0.05f);
 			Assert.Equal(fuel - (20 * leak + 10) - leak, score.myFuel, 3);
 			Assert.Contains(Said(p, "BadText(Clone)"), new[] { "NOOO!", "Aggh", "Meh", "OOOPS", "BOOOM!" });
 
 			fuel = score.myFuel; leak = score.FuelLeakSpeed;
-			At(p, Assets.gemPrefab);
+			p.AtShip(Assets.gemPrefab);
 			p.Wait(0.05f);
 			Assert.Equal(fuel + (11 * leak + 5) - leak, score.myFuel, 3);
 			Assert.Contains(Said(p, "GoodText(Clone)"), new[] { "Refill!", "Race Go On!", "Like It", "MOOOOORE", "That's right!" });
 
 			fuel = score.myFuel; leak = score.FuelLeakSpeed;
-			At(p, Assets.stick);
+			p.AtShip(Assets.stick);
 			p.Wait(0.05f);
 			Assert.Equal(fuel - (20 * leak + 10) - leak, score.myFuel, 3);
 			fuel = score.myFuel; leak = score.FuelLeakSpeed;
-			foreach (Transform spike in At(p, Assets.bigMine).transform) { spike.position -= Vector3.up * 10; break; }
+			foreach (Transform spike in p.AtShip(Assets.bigMine).transform) { spike.position -= Vector3.up * 10; break; }
 			p.Wait(0.05f);
 			Assert.Equal(fuel - (40 * leak + 10) - leak, score.myFuel, 3);
 
 			p.Do("send EffectManager ActivateShield").Wait(0.1f);
 			Assert.True(p.Find("Shield").active);
 			fuel = score.myFuel;
-			GameObject mine = At(p, Assets.mine);
+			GameObject mine = p.AtShip(Assets.mine);
 			p.Wait(0.05f);
 			Assert.Equal(fuel, score.myFuel);
 			Assert.True(mine == null);
 			p.Wait(3);
 			Assert.False(p.Find("Shield").active);
 
-			At(p, p.Find("SlowBox"));
+			p.AtShip(p.Find("SlowBox"));
 			p.Wait(0.05f);
 			Assert.Equal(1 / 3f, Time.timeScale, 3);
 
-			At(p, Assets.eventMarker).GetComponent<levelInfo>().Set("InverseEvent", true);
+			p.AtShip(Assets.eventMarker).GetComponent<levelInfo>().Set("InverseEvent", true);
 			p.Wait(0.05f);
 			Assert.Equal(-1, p.Get<rotatonMove>("Rotator").inversion);
 			Assert.Equal("InverseEvent", p.Get<Text>("LevelText").text);
-			GameObject marker = At(p, Assets.eventMarker);
+			GameObject marker = p.AtShip(Assets.eventMarker);
 			marker.GetComponent<levelInfo>().Set("InverseEvent", false);
 			p.Wait(0.05f);
 			Assert.Equal(1, p.Get<rotatonMove>("Rotator").inversion);
@@ -251,10 +243,6 @@ public class SpawnAndCollisionTests
 
 public class FuelEventAndPanelTests
 {
-	static GameObject At(Play p, GameObject prefab)
-	{
-		return (GameObject)Object.Instantiate(prefab, p.Find("Ship").transform.position, Quaternion.identity);
-	}
 
 	[Fact]
 	public void FuelLeaksFasterGemsScoreAndPayCrashesVibrateAndTheEndSendsTheScore()
@@ -265,13 +253,13 @@ public class FuelEventAndPanelTests
 			p.Wait(10.1f);
 			Assert.Equal(0.5f + 11 * 0.005f, score.FuelLeakSpeed, 4);
 			Assert.Equal(100 - 11 * 0.5f - 55 * 0.005f, score.myFuel, 3);
-			At(p, Assets.gemPrefab);
+			p.AtShip(Assets.gemPrefab);
 			p.Wait(0.3f);
 			Assert.Equal(20, score.myScore);
 			Assert.Equal("20", p.Get<Text>("Score").text);
 			Assert.Equal("int cash 1", Play.Pref("int cash"));
 			Assert.NotEqual(0, p.Find("Spin").transform.localEulerAngles.x);
-			At(p, Assets.mine);
+			p.AtShip(Assets.mine);
 			p.Wait(0.5f);
 			Assert.Equal(1, p.Count("[device] vibrate"));
 			Assert.True(p.Find("Stars").active);
@@ -317,12 +305,6 @@ public class FuelEventAndPanelTests
 
 public class BarrierPipeSlowAndPumpTests
 {
-	/// <summary>A copy of the prefab 50 ahead of the camera, on the screen's centre.</summary>
-	static GameObject Ahead(Play p, GameObject prefab)
-	{
-		Transform cam = p.Find("Camera").transform;
-		return (GameObject)Object.Instantiate(prefab, cam.position + cam.forward * 50, cam.rotation);
-	}
 
 	[Fact]
 	public void TapBreaksABarrierAndSwipesCutPipesBuildingTheCombo()
@@ -331,7 +313,7 @@ public class BarrierPipeSlowAndPumpTests
 		{
 			p.Wait(3).Do("send LevelManager BarriersEvent");
 			ScoreManager score = p.Get<ScoreManager>("ScoreManager");
-			GameObject barrier = Ahead(p, Assets.barrier);
+			GameObject barrier = p.Ahead(Assets.barrier);
 			p.Wait(0.05f).Do("touch 640 360", "release");
 			Assert.True(barrier == null);
 			Assert.Equal(20, score.myScore);
@@ -342,7 +324,7 @@ public class BarrierPipeSlowAndPumpTests
 			BarrierManager barriers = p.Get<BarrierManager>("BarrierManager");
 			for (int i = 0; i < 3; i++)
 			{
-				GameObject pipe = Ahead(p, Assets.stick);
+				GameObject pipe = p.Ahead(Assets.stick);
 				p.Wait(0.05f).Do("touch 640 360", "drag 660 360", "release 900 360");
 				Assert.True(pipe == null);
 			}

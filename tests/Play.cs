@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using UnityEngine;
+using Object = UnityEngine.Object;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -37,6 +38,16 @@ public sealed class Play : IDisposable
 	public int Count(string line) { int n = 0; foreach (string l in Log.Split('\n')) if (l.TrimEnd() == line) n++; return n; }
 	public GameObject Find(string name) { return Host.Find(name); }
 	public T Get<T>(string name) where T : class { return Find(name).GetComponent<T>(); }
+	/// <summary>A copy of the prefab where the ship is.</summary>
+	public GameObject AtShip(GameObject prefab) { return (GameObject)Object.Instantiate(prefab, Find("Ship").transform.position, Quaternion.identity); }
+
+	/// <summary>A copy of the prefab 50 ahead of the camera, on the screen's centre.</summary>
+	public GameObject Ahead(GameObject prefab)
+	{
+		Transform cam = Find("Camera").transform;
+		return (GameObject)Object.Instantiate(prefab, cam.position + cam.forward * 50, cam.rotation);
+	}
+
 	public int Children(string name) { return Find(name).transform.childCount; }
 	/// <summary>An angle from 0..360 as -180..180.</summary>
 	public static float Signed(float angle) { return angle > 180 ? angle - 360 : angle; }

@@ -5,16 +5,7 @@ using Xunit;
 
 public class RuleTests
 {
-	static GameObject Ahead(Play p, GameObject prefab)
-	{
-		Transform cam = p.Find("Camera").transform;
-		return (GameObject)Object.Instantiate(prefab, cam.position + cam.forward * 50, cam.rotation);
-	}
 
-	static GameObject AtShip(Play p, GameObject prefab)
-	{
-		return (GameObject)Object.Instantiate(prefab, p.Find("Ship").transform.position, Quaternion.identity);
-	}
 
 	static readonly string[] events = { "DarknessEvent", "BigMinesEvent", "NoTunelEvent", "BarriersEvent", "PipesEvent", "InverseEvent", "FogEvent", "EpilepsiaEvent", "SinoTunelEvent", "BrokenScreenEvent" };
 
@@ -89,14 +80,14 @@ public class RuleTests
 		using (Play p = Play.Game())
 		{
 			p.Wait(3);
-			GameObject barrier = Ahead(p, Assets.barrier);
+			GameObject barrier = p.Ahead(Assets.barrier);
 			p.Wait(0.05f).Do("touch 640 360", "release");
 			Assert.True(barrier != null);
 			Object.Destroy(barrier);
 			p.Do("send LevelManager BarriersEvent");
 			for (int i = 0; i < 6; i++)
 			{
-				barrier = Ahead(p, Assets.barrier);
+				barrier = p.Ahead(Assets.barrier);
 				p.Wait(0.05f).Do("touch 640 360", "release");
 				Assert.True(barrier == null);
 			}
@@ -112,19 +103,19 @@ public class RuleTests
 		{
 			p.Wait(3);
 			BarrierManager barriers = p.Get<BarrierManager>("BarrierManager");
-			GameObject pipe = Ahead(p, Assets.stick);
+			GameObject pipe = p.Ahead(Assets.stick);
 			p.Wait(0.05f).Do("touch 640 360", "release 650 360");
 			Assert.True(pipe != null);
 			p.Do("touch 640 360", "release 900 360");
 			Assert.True(pipe == null);
 			Assert.Equal(0, barriers.swipeCounter);
 			p.Wait(3);
-			Ahead(p, Assets.stick);
+			p.Ahead(Assets.stick);
 			p.Wait(0.05f).Do("touch 640 360", "release 900 360");
 			Assert.Equal(0, barriers.swipeCounter);
 			for (int i = 0; i < 11; i++)
 			{
-				Ahead(p, Assets.stick);
+				p.Ahead(Assets.stick);
 				p.Wait(0.05f).Do("touch 640 360", "release 900 360");
 			}
 			Assert.Equal(11, barriers.swipeCounter);
@@ -139,17 +130,17 @@ public class RuleTests
 		{
 			p.Wait(3);
 			GameObject box = p.Find("SlowBox");
-			AtShip(p, box);
+			p.AtShip(box);
 			p.Wait(0.05f);
-			AtShip(p, Assets.mine);
+			p.AtShip(Assets.mine);
 			p.Wait(3);
 			Assert.Equal(1, Time.timeScale);
 			Assert.Equal("", p.Get<Text>("NiceText").text);
-			AtShip(p, box);
+			p.AtShip(box);
 			p.Wait(0.05f);
 			Assert.Equal(1, Time.timeScale);
 			p.Wait(10);
-			AtShip(p, box);
+			p.AtShip(box);
 			p.Wait(0.05f);
 			Assert.Equal(1 / 3f, Time.timeScale, 3);
 		}
@@ -182,7 +173,7 @@ public class RuleTests
 		{
 			ScoreManager score = p.Get<ScoreManager>("ScoreManager");
 			p.Wait(1);
-			AtShip(p, Assets.gemPrefab);
+			p.AtShip(Assets.gemPrefab);
 			p.Wait(0.05f);
 			Assert.Equal(0, score.myScore);
 		}
@@ -190,7 +181,7 @@ public class RuleTests
 		{
 			ScoreManager score = p.Get<ScoreManager>("ScoreManager");
 			p.Wait(6).Do("send ScoreManager PauseInvokes");
-			AtShip(p, Assets.gemPrefab);
+			p.AtShip(Assets.gemPrefab);
 			p.Wait(0.05f);
 			Assert.Equal(100, score.myFuel);
 			Assert.Equal(20, score.myScore);
@@ -219,7 +210,7 @@ public class RuleTests
 			Assert.True(p.Find("SkyReaver").active);
 			Assert.True(p.Get<FastBloom>("Camera").enabled);
 			Assert.Equal(1, p.Get<rotatonMove>("Rotator").sensitivity);
-			AtShip(p, Assets.mine);
+			p.AtShip(Assets.mine);
 			p.Wait(0.05f);
 			Assert.Equal(1, p.Count("[device] vibrate"));
 		}
