@@ -352,7 +352,7 @@ public class BarrierPipeSlowAndPumpTests
 		{
 			p.Wait(3);
 			AudioSource music = p.Get<AudioSource>("Camera");
-			Object.Instantiate(p.Find("SlowBox"), p.Find("Ship").transform.position, Quaternion.identity);
+			p.AtShip(p.Find("SlowBox"));
 			p.Wait(0.05f);
 			Assert.Equal(1 / 3f, Time.timeScale, 3);
 			Assert.Equal(0.1f, music.volume, 3);
