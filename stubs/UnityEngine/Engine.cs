@@ -48,12 +48,17 @@ namespace UnityEngine
 		/// <summary>Empties the scene, throws away pending loads and sets time back, as a fresh start of the player.</summary>
 		public static void Reset()
 		{
-			foreach (GameObject go in objects.ToArray()) DestroyNow(go);
-			objects.Clear(); components.Clear(); invokers.Clear(); coroutines.Clear(); destroys.Clear();
-			Physics.overlaps.Clear();
+			ClearScene();
 			_pendingScene = -1; loadedScene = -1; quitRequested = false;
 			Time.timeScale = 1; Time.time = 0;
 			Input.Reset();
+		}
+
+		static void ClearScene()
+		{
+			foreach (GameObject go in objects.ToArray()) DestroyNow(go);
+			objects.Clear(); components.Clear(); invokers.Clear(); coroutines.Clear(); destroys.Clear();
+			Physics.overlaps.Clear();
 		}
 
 		public static void LoadScene(string name) { RequestLoad(SceneIndex(name)); LoadPending(); }
@@ -63,9 +68,7 @@ namespace UnityEngine
 			if (_pendingScene < 0) return;
 			int index = _pendingScene;
 			_pendingScene = -1;
-			foreach (GameObject go in objects.ToArray()) DestroyNow(go);
-			objects.Clear(); components.Clear(); invokers.Clear(); coroutines.Clear(); destroys.Clear();
-			Physics.overlaps.Clear();
+			ClearScene();
 			loadedScene = index;
 			scenes[index].Value();
 		}
