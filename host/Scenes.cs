@@ -145,13 +145,21 @@ public static class Scenes
 	{
 		GameObject canvas = Ui("Canvas", null);
 		GameObject cam = Camera("Camera", Assets.normalTheme, 0.3f);
-		cam.transform.position = new Vector3(0, -4, -1712);
+		cam.transform.position = new Vector3(0, -4, -1812);
 		AudioSource music = cam.GetComponent<AudioSource>();
 		Camera camera = cam.GetComponent<Camera>();
 		Crease crease = cam.AddComponent<Crease>();
 		FastBloom bloom = cam.AddComponent<FastBloom>();
 
-		// Managers first, so every script can be handed the others.
+		// The tunnel's head, disabled until the intro ends, carries the spawner;
+		// it comes first, so the spawner measures its ring before the level manager rebuilds it.
+		GameObject head = Obj("Tunnel");
+		newProceduralmeshMaking mesh = head.AddComponent<newProceduralmeshMaking>();
+		mesh.prefab = Assets.segment; mesh.range = 15; mesh.numPoints = 8; mesh.ratio = 0.2f;
+		mesh.enabled = false;
+		NewSpawn spawner = Spawner(head, 3, 1);
+
+		// Then the managers, so every script can be handed the others.
 		GameManager game = Obj("GameManager").AddComponent<GameManager>();
 		IntroManager intro = Obj("IntroManager").AddComponent<IntroManager>();
 		GameObject levelObject = Obj("LevelManager");
@@ -160,9 +168,8 @@ public static class Scenes
 		ScoreManager score = Obj("ScoreManager").AddComponent<ScoreManager>();
 		score.enabled = false;
 		BarrierManager barriers = Obj("BarrierManager").AddComponent<BarrierManager>();
-		GameObject soundObject = Obj("SoundManager");
-		soundObject.AddComponent<AudioSource>();
-		SoundManager sound = soundObject.AddComponent<SoundManager>();
+		// SoundManager sits on the camera, whose AudioSource is the music it turns off.
+		SoundManager sound = cam.AddComponent<SoundManager>();
 		AchievManager achiev = Obj("AchievManager").AddComponent<AchievManager>();
 		achiev.myGoogleServicesManager = Obj("GoogleServices").AddComponent<GoogleServicesManager>();
 		PanelManager panels = Obj("PanelManager").AddComponent<PanelManager>();
@@ -177,16 +184,9 @@ public static class Scenes
 		AddsManager adds = Obj("AddsManager").AddComponent<AddsManager>();
 		SmoothChangeScene fade = Fade(canvas, music);
 
-		// The tunnel's head, disabled until the intro ends, carries the spawner.
-		GameObject head = Obj("Tunnel");
-		newProceduralmeshMaking mesh = head.AddComponent<newProceduralmeshMaking>();
-		mesh.prefab = Assets.segment; mesh.range = 15; mesh.numPoints = 8; mesh.ratio = 0.2f;
-		mesh.enabled = false;
-		NewSpawn spawner = Spawner(head, 3, 1);
-		spawner.myLevelManager = level;
-
 		// The player: the root follows the path, the rotator turns round the axis, the ship sits on the wall.
-		GameObject player = Obj("Player", null, new Vector3(0, 0, -1700));
+		// The intro's six steps of 300 bring the player to z 0, where SkipIntro sends it too.
+		GameObject player = Obj("Player", null, new Vector3(0, 0, -1800));
 		CameraMove follow = player.AddComponent<CameraMove>();
 		follow.myTunel = mesh;
 		follow.enabled = false;
@@ -267,9 +267,9 @@ public static class Scenes
 		watchAdInfo.gameObject.AddComponent<floatingText>();
 		GameObject introPanel = Ui("IntroPanel", canvas);
 		Image introImage = introPanel.AddComponent<Image>();
-		GameObject arrows = Ui("Arrows", canvas);
+		GameObject arrows = Ui("Arrows", introPanel);
 		arrows.SetActive(false);
-		Text introInfo = Label("IntroInfo", canvas, "Tap Next to start the tour");
+		Text introInfo = Label("IntroInfo", introPanel, "Tap Next to start the tour");
 		GameObject niceObject = Label("NiceText", canvas).gameObject;
 		NiceText nice = niceObject.AddComponent<NiceText>();
 		nice.myText = niceObject.GetComponent<Text>();
@@ -295,6 +295,7 @@ public static class Scenes
 			"Dodge the mine!",
 			"Well done. Tap Next to fly" };
 
+		spawner.myLevelManager = level;
 		level.myScoreManager = score; level.mySpawner = spawner; level.myPlayerFollowMove = follow; level.myPlayerRotMove = rot;
 		level.myMeshGenereting = mesh; level.myLightScript = lights; level.myBarrierManager = barriers; level.mySoundManager = sound;
 		level.myAchievManager = achiev; level.myCrease = crease; level.myGem = Assets.gemPrefab; level.levelBar = Img("LevelBar", canvas);

@@ -82,7 +82,9 @@ public class ScoreManager : MonoBehaviour
 
     private void CheckForAccidentles()
     {
-        // The counter rises on every call, even after isAccidentless has turned false.
+        // A crash turns isAccidentless false, and no later check reports progress.
+        if (!isAccidentless)
+            return;
         _accidentlesCounter += 0.33f;
         myAchievManager.UnlockAchievement(Achievements.Accidentless, _accidentlesCounter);
     }

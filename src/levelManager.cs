@@ -49,6 +49,7 @@ public class levelManager : MonoBehaviour {
 	private bool _isInvokeDone;
 	
 	private int _counter;
+	private int _eventsInAll;
 	private int _replaceDelay;
 	
 	public Color myBlackColor;
@@ -76,6 +77,7 @@ public class levelManager : MonoBehaviour {
 		
 		SetDefaultSpawning();
 		SetEventList();
+		_eventsInAll = LevelList.Count;
 		// The first event waits two calm periods; afterwards events repeat every calm period plus
 		// event length.
 		InvokeRepeating("StartOfEvent", noEventTime*2, noEventTime + eventTime);
@@ -140,8 +142,6 @@ public class levelManager : MonoBehaviour {
 		{
 		
 			_curLevelName = LevelList[UnityEngine.Random.Range(0, LevelList.Count)];
-			// Removal happens before the handler call, so LevelList.Count below is the number of
-			// events still left, not the total.
 			LevelList.Remove(_curLevelName);
 
 			// The handler is found by name as the drawn name plus "Handler", so every entry in
@@ -166,9 +166,8 @@ public class levelManager : MonoBehaviour {
 				counter++;
 				PlayerPrefs.SetInt("EventCounter", counter);
 				
-				// Integer division: with 10 events, the first pick leaves 9, so a counter of 1
-				// gives 1/9 = 0.
-				myAchievManager.UnlockAchievement(Achievements.Geograph, (counter/LevelList.Count));
+				// Integer division by all the events, so the progress is 0 until every one has been seen.
+				myAchievManager.UnlockAchievement(Achievements.Geograph, (counter/_eventsInAll));
 				
 				PlayerPrefs.SetInt(_curLevelName, 1);
 				

@@ -18,6 +18,7 @@ public class manager : MonoBehaviour
 
     public virtual void Menu()
     {
+        Time.timeScale = 1;
         Application.LoadLevel("menu");
     }
 
@@ -28,6 +29,7 @@ public class manager : MonoBehaviour
 
     public virtual void Play()
     {
+        Time.timeScale = 1;
         Application.LoadLevel("main");
     }
 

@@ -19,6 +19,7 @@ public class move : MonoBehaviour
     bool _doSpin;
     bool _doSlow;
     float _tempSpeed;
+    float _tempTimeSpeed;
     bool _saveSpeed;
     GameObject _tempText;
     GameObject _tempBall;
@@ -70,6 +71,9 @@ public class move : MonoBehaviour
 
     public virtual void UpdateLabels()
     {
+        ((UILabel)(LabelLifes.GetComponent(typeof(UILabel)))).text = lifes.ToString();
+        ((UILabel)(LabelCombo.GetComponent(typeof(UILabel)))).text = combo.ToString();
+        ((UILabel)(LabelPoints.GetComponent(typeof(UILabel)))).text = points.ToString();
     }
 
     public virtual void Update()
@@ -137,7 +141,8 @@ public class move : MonoBehaviour
 
     public virtual void SmoothMove()
     {
-        if (transform.position != pos)
+        // Update keeps moving the player forward, so the pull stops once it has come up to the point.
+        if (Vector3.Dot(pos - transform.position, transform.forward) > 0)
             transform.position = Vector3.Lerp(transform.position, pos, Time.deltaTime * 2);
         else
             CancelInvoke("SmoothMove");
@@ -232,13 +237,11 @@ public class move : MonoBehaviour
 
     public virtual IEnumerator Slow()
     {
-        float temp = default(float);
         clockSlow.active = true;
-        // Only the first overlapping slow saves the real speed; a later one leaves temp at 0, so
-        // when it ends timeSpeed becomes 0 and time stops.
+        // Only the first overlapping slow saves the real speed, which each one restores when it ends.
         if (_doSlow)
         {
-            temp = timeSpeed;
+            _tempTimeSpeed = timeSpeed;
             _doSlow = false;
         }
         timeSpeed = 0.5f;
@@ -246,7 +249,7 @@ public class move : MonoBehaviour
         UpdatePitch();
         // WaitForSeconds runs on scaled time, so at 0.5 this lasts about 5 real seconds.
         yield return new WaitForSeconds(2.5f);
-        timeSpeed = temp;
+        timeSpeed = _tempTimeSpeed;
         clockSlow.active = false;
         Time.timeScale = timeSpeed;
         UpdateLabels();

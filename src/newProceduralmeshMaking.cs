@@ -46,6 +46,13 @@ public class newProceduralmeshMaking : TunelFragment {
 		path.Add(centrePos);
 	}
 
+	public override void CreateAMesh()
+	{
+		base.CreateAMesh();
+		// A built segment stays where it was laid, not riding along with the head.
+		mf.transform.parent = null;
+	}
+
 	public void SinusMovement(bool on)
 	{
 		_sinus = on;

@@ -58,9 +58,9 @@ public class BallsTests
 			p.Wait(3);
 			Assert.Equal(10, m.MoveSpeed);
 
-			p.Do("send player Slow").Wait(0.1f);
+			p.Do("send player Slow").Wait(0.1f).Do("send player Slow").Wait(0.1f);
 			Assert.Equal(0.5f, Time.timeScale);
-			p.Wait(5);
+			p.Wait(5.5f);
 			Assert.Equal(1, Time.timeScale);
 
 			GameObject balls = p.Find("Balls");
@@ -75,6 +75,8 @@ public class BallsTests
 			Object.Instantiate(Assets.badBall, goal, Quaternion.identity);
 			p.Do("touch 640 360", "send player PointMove", "release").Wait(0.05f);
 			Assert.Equal(goal, m.pos);
+			p.Wait(20);
+			Assert.True(player.position.z > goal.z + 100);
 
 			p.Do("send player UnderTime");
 			Assert.Equal(1000, m.points);
@@ -90,6 +92,7 @@ public class BallsTests
 			p.Wait(0.05f);
 			Assert.Equal(1, m.combo);
 			Assert.True(lost == null);
+			Assert.Equal(m.lifes + " 1 1000", Label(p, "LabelLifes").text + " " + Label(p, "LabelCombo").text + " " + Label(p, "LabelPoints").text);
 		}
 	}
 
@@ -130,13 +133,15 @@ public class BallsTests
 				Time.timeScale = 0;
 				p.Do("send manager " + go[0], "wait 0.1");
 				Assert.Equal(go[1], Application.loadedLevelName);
-				if (go[1] != "main") Assert.Equal(1, Time.timeScale);
+				Assert.Equal(1, Time.timeScale);
 			}
 		}
 		using (Play p = new Play("info"))
 		{
-			p.Do("send manager Menu", "wait 0.1");
+			Time.timeScale = 0;
+			p.Do("send manager Menu", "wait 2");
 			Assert.Equal("menu", Application.loadedLevelName);
+			Assert.Equal(0, p.Get<Image>("DarkImage").color.a);
 		}
 		using (Play p = new Play("scores"))
 		{

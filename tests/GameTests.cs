@@ -35,16 +35,16 @@ public class GameTests
 		{
 			Transform player = p.Find("Player").transform;
 			p.Wait(1).Do("send IntroManager StartMoving").Wait(2);
-			Assert.Equal(-1400, player.position.z, 0);
+			Assert.Equal(-1500, player.position.z, 0);
 			Assert.True(p.Find("Arrows").active);
 			p.Do("send IntroManager StartMoving").Wait(2).Do("send IntroManager StartMoving").Wait(2);
 			Assert.NotNull(p.Find("Gem(Clone)"));
 			p.Do("send IntroManager StartMoving").Wait(2);
 			Assert.NotNull(p.Find("Mine(Clone)"));
 			p.Do("send IntroManager StartMoving").Wait(4);
-			Assert.InRange(player.position.z, -345, -335);
+			Assert.InRange(player.position.z, -445, -435);
 			p.Wait(3);
-			Assert.Equal(100, player.position.z, 0);
+			Assert.Equal(0, player.position.z, 0);
 			Assert.Equal("Well done. Tap Next to fly", p.Get<Text>("IntroInfo").text);
 			Assert.False(p.Get<ScoreManager>("ScoreManager").enabled);
 			p.Do("send IntroManager StartMoving").Wait(1);
@@ -53,6 +53,9 @@ public class GameTests
 			Assert.Null(p.Find("IntroPanel"));
 			p.Do("send GameManager Play").Wait(3);
 			Assert.Equal(16, p.Get<IntroManager>("IntroManager").stepCounter);
+			Assert.Null(p.Find("IntroInfo"));
+			Vector3 point = p.Find("SpawnPoint(Clone)").transform.position;
+			Assert.Equal(10, new Vector3(point.x, point.y, 0).magnitude, 1);
 			Assert.True(p.Get<ScoreManager>("ScoreManager").enabled);
 		}
 	}
@@ -68,18 +71,22 @@ public class TunnelAndPlayerTests
 			p.Wait(3);
 			Transform head = p.Find("Tunnel").transform;
 			newProceduralmeshMaking mesh = head.GetComponent<newProceduralmeshMaking>();
-			int segments = head.childCount;
+			System.Func<int> built = () => System.Linq.Enumerable.Count(Engine.sceneObjects, o => o.name == "Segment(Clone)");
+			int segments = built();
+			Transform segment = p.Find("Segment(Clone)").transform;
+			Vector3 laid = segment.position;
 			float z = head.position.z;
 			p.Wait(1);
 			Assert.Equal(z + 75, head.position.z, 0);
-			Assert.InRange(head.childCount - segments, 7, 8);
+			Assert.InRange(built() - segments, 7, 8);
+			Assert.Equal(laid, segment.position);
 			Assert.InRange(mesh.path[mesh.path.Count - 1].z, head.position.z - 11, head.position.z);
 
 			p.Do("send LevelManager NoTunelEventHandler");
-			segments = head.childCount;
+			segments = built();
 			z = mesh.centrePos.z;
 			p.Wait(1);
-			Assert.Equal(segments, head.childCount);
+			Assert.Equal(segments, built());
 			Assert.True(mesh.centrePos.z > z + 60);
 
 			p.Do("send LevelManager SinoTunelEventHandler");
@@ -101,11 +108,11 @@ public class TunnelAndPlayerTests
 			Assert.InRange(head.eulerAngles.z, 11, 13);
 
 			p.Do("send Tunnel PauseInvokes");
-			segments = head.childCount;
+			segments = built();
 			p.Wait(1);
-			Assert.Equal(segments, head.childCount);
+			Assert.Equal(segments, built());
 			p.Do("send Tunnel UnPauseInvokes").Wait(1);
-			Assert.True(head.childCount > segments + 5);
+			Assert.True(built() > segments + 5);
 		}
 	}
 
@@ -250,12 +257,13 @@ public class FuelEventAndPanelTests
 		using (Play p = Play.Game())
 		{
 			ScoreManager score = p.Get<ScoreManager>("ScoreManager");
-			p.Wait(10.1f);
+			p.Wait(0.1f).Do("send SpawnerController PauseInvokes").Wait(10);
 			Assert.Equal(0.5f + 11 * 0.005f, score.FuelLeakSpeed, 4);
 			Assert.Equal(100 - 11 * 0.5f - 55 * 0.005f, score.myFuel, 3);
 			p.AtShip(Assets.gemPrefab);
 			p.Wait(0.3f);
 			Assert.Equal(20, score.myScore);
+			Assert.Equal(1, p.Get<Image>("FuelRing").fillAmount);
 			Assert.Equal("20", p.Get<Text>("Score").text);
 			Assert.Equal("int cash 1", Play.Pref("int cash"));
 			Assert.NotEqual(0, p.Find("Spin").transform.localEulerAngles.x);
@@ -266,7 +274,7 @@ public class FuelEventAndPanelTests
 			p.Wait(1);
 			Assert.False(p.Find("Stars").active);
 			p.Wait(20);
-			Assert.Equal(1, p.Count("[sign-in] achievement ACHIEVEMENT_ID_ACCIDENTLESS at 100"));
+			Assert.DoesNotContain("ACHIEVEMENT_ID_ACCIDENTLESS", p.Log);
 			score.myFuel = 0;
 			p.Wait(8);
 			Assert.True(p.Find("LosePanel").active);
@@ -318,7 +326,7 @@ public class BarrierPipeSlowAndPumpTests
 			Assert.True(barrier == null);
 			Assert.Equal(20, score.myScore);
 			Assert.NotNull(p.Find("Shards(Clone)"));
-			Assert.Contains(p.Get<SoundManager>("SoundManager").myPlayers, a => a.isPlaying && a.clip.name.StartsWith("Glass"));
+			Assert.Contains(p.Get<SoundManager>("Camera").myPlayers, a => a.isPlaying && a.clip.name.StartsWith("Glass"));
 
 			p.Do("send LevelManager EndOfBarriersEvent");
 			BarrierManager barriers = p.Get<BarrierManager>("BarrierManager");
@@ -448,6 +456,10 @@ public class PanelLightSoundTests
 			}
 			p.Do("send LevelManager BigMinesEventHandler", "send LevelManager BigMinesEvent").Wait(4);
 			Assert.True(light.color.r > 0.95f && light.color.g < 0.05f && light.color.b < 0.05f);
+			p.Do("send LevelManager EndOfBigMinesEvent").Wait(11);
+			Color easing = light.color;
+			p.Wait(1);
+			Assert.True(Brightness(light.color - easing) > 0.01f);
 			p.Do("send LevelManager EpilepsiaEvent").Wait(0.05f);
 			Color flash = light.color;
 			p.Wait(0.05f);
@@ -462,7 +474,7 @@ public class PanelLightSoundTests
 		using (Play p = Play.Game())
 		{
 			p.Wait(4);
-			SoundManager sound = p.Get<SoundManager>("SoundManager");
+			SoundManager sound = p.Get<SoundManager>("Camera");
 			AudioSource music = p.Get<AudioSource>("Camera");
 			Assert.Equal(5, sound.myPlayers.Length);
 			sound.PlaySound(SoundsTypes.boom);
@@ -470,9 +482,9 @@ public class PanelLightSoundTests
 			Assert.True(sound.myPlayers[0].isPlaying && sound.myPlayers[1].isPlaying);
 			Assert.StartsWith("Boom", sound.myPlayers[1].clip.name);
 			float at = music.time;
-			p.Do("send SoundManager ChangeTheme").Wait(2);
+			p.Do("send Camera ChangeTheme").Wait(2);
 			Assert.Equal("EventTheme", music.clip.name);
-			p.Do("send SoundManager ChangeTheme");
+			p.Do("send Camera ChangeTheme");
 			Assert.Equal("NormalTheme", music.clip.name);
 			Assert.Equal(at, music.time, 1);
 			Assert.True(music.isPlaying);
@@ -480,8 +492,9 @@ public class PanelLightSoundTests
 		using (Play p = Play.Game("int music 0"))
 		{
 			p.Wait(1);
-			SoundManager sound = p.Get<SoundManager>("SoundManager");
-			Assert.False(p.Get<AudioSource>("SoundManager").enabled);
+			SoundManager sound = p.Get<SoundManager>("Camera");
+			Assert.False(p.Get<AudioSource>("Camera").enabled);
+			p.Do("send Camera ChangeTheme");
 			Assert.False(p.Get<AudioSource>("Camera").isPlaying);
 			sound.PlaySound(SoundsTypes.good);
 			Assert.DoesNotContain(sound.myPlayers, a => a.isPlaying);

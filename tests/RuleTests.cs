@@ -16,16 +16,17 @@ public class RuleTests
 		{
 			p.Wait(1);
 			List<string> drawn = new List<string>();
-			for (int i = 0; i < 9; i++)
+			for (int i = 0; i < 10; i++)
 			{
 				p.Do("send LevelManager StartOfEvent");
 				foreach (GameObject go in Engine.sceneObjects)
 					if (go.name == "EventController(Clone)" && go.GetComponent<levelInfo>().startOfEvent && !drawn.Contains(go.GetComponent<levelInfo>().levelName))
 						drawn.Add(go.GetComponent<levelInfo>().levelName);
 			}
-			Assert.Equal(9, drawn.Count);
-			Assert.Single(p.Get<levelManager>("LevelManager").LevelList);
-			Assert.Equal("int EventCounter 9", Play.Pref("int EventCounter"));
+			Assert.Equal(10, drawn.Count);
+			Assert.Empty(p.Get<levelManager>("LevelManager").LevelList);
+			Assert.Equal("int EventCounter 10", Play.Pref("int EventCounter"));
+			foreach (string e in events) Assert.Equal("int " + e + " 1", Play.Pref("int " + e));
 		}
 		List<string> seen = new List<string> { "int EventCounter 10" };
 		foreach (string e in events) seen.Add("int " + e + " 1");
@@ -106,6 +107,7 @@ public class RuleTests
 			GameObject pipe = p.Ahead(Assets.stick);
 			p.Wait(0.05f).Do("touch 640 360", "release 650 360");
 			Assert.True(pipe != null);
+			Scenes.Trigger(Scenes.Obj("SlowBox", null, p.Find("Camera").transform.position), 15);
 			p.Do("touch 640 360", "release 900 360");
 			Assert.True(pipe == null);
 			Assert.Equal(0, barriers.swipeCounter);
@@ -180,7 +182,7 @@ public class RuleTests
 		using (Play p = Play.Game())
 		{
 			ScoreManager score = p.Get<ScoreManager>("ScoreManager");
-			p.Wait(6).Do("send ScoreManager PauseInvokes");
+			p.Wait(0.1f).Do("send SpawnerController PauseInvokes").Wait(6).Do("send ScoreManager PauseInvokes");
 			p.AtShip(Assets.gemPrefab);
 			p.Wait(0.05f);
 			Assert.Equal(100, score.myFuel);
@@ -206,7 +208,7 @@ public class RuleTests
 		}
 		using (Play p = Play.Game())
 		{
-			p.Wait(6);
+			p.Wait(0.1f).Do("send SpawnerController PauseInvokes").Wait(6);
 			Assert.True(p.Find("SkyReaver").active);
 			Assert.True(p.Get<FastBloom>("Camera").enabled);
 			Assert.Equal(1, p.Get<rotatonMove>("Rotator").sensitivity);

@@ -25,7 +25,8 @@ namespace UnityEngine.UI
 
 	public class Image : Graphic
 	{
-		public float fillAmount = 1;
+		float _fillAmount = 1;
+		public float fillAmount { get { return _fillAmount; } set { _fillAmount = Mathf.Clamp01(value); } }
 	}
 
 	public class Text : Graphic

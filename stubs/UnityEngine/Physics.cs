@@ -87,8 +87,7 @@ namespace UnityEngine
 				float d2 = oc.sqrMagnitude - along * along;
 				if (d2 > r * r) continue;
 				float t = along - Mathf.Sqrt(r * r - d2);
-				if (t < 0) t = 0;
-				if (along < 0 && oc.sqrMagnitude > r * r) continue;
+				if (t < 0) continue; // behind the origin, or the cast starts inside it
 				if (t <= maxDistance && t < hit.distance) hit = new RaycastHit { collider = col, distance = t, point = ray.origin + ray.direction * t };
 			}
 			return hit.collider != null;
