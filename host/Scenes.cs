@@ -420,6 +420,8 @@ public static class Scenes
 
 	public static void Balls()
 	{
+		// The manager unfreezes time first; the player's Start then sets the difficulty's speed.
+		Obj("manager").AddComponent<manager>();
 		GameObject player = Obj("player");
 		player.AddComponent<SphereCollider>().radius = 1;
 		move m = player.AddComponent<move>();
@@ -450,7 +452,6 @@ public static class Scenes
 		b.converter = Assets.converter; b.heart = Assets.heart; b.shaker = Assets.shaker;
 		b.krzywa = new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 1));
 
-		Obj("manager").AddComponent<manager>();
 		GameObject fpsObject = Ui("FPS", null);
 		fpsObject.AddComponent<Text>();
 		fpsObject.AddComponent<fps>();

@@ -83,14 +83,14 @@ public class GameManager : MonoBehaviour {
 		//LEVELGENERATOR
 		myMeshGenereting.speed=maxGameSpeed;
 		
-		myCameraFollow.speed=myPhantomFollow.speed=GameSpeed/60;
+		myCameraFollow.speed=myPhantomFollow.speed=GameSpeed/60f;
 		
 		
 		
 		// Scales the mesh ratio by max speed relative to 50; e.g. max 100 halves it.
 		myMeshGenereting.ratio=myMeshGenereting.ratio/(maxGameSpeed/50);
 	
-		myMeshGenereting.omega.x=myMeshGenereting.omega.z=GameSpeed/5;
+		myMeshGenereting.omega.x=myMeshGenereting.omega.z=GameSpeed/5f;
 
 		//SPAWNER
 		

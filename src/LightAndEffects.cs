@@ -104,6 +104,7 @@ public class LightAndEffects : UnityEngine.MonoBehaviour
 		{
 			CancelInvoke("SetColorAround");
 		}
+		_fluctuationToggle = !_fluctuationToggle;
 		self.SetColorAround();
 		// The drift runs first, then the colour is replaced by myCol, so the immediate drift is
 		// overwritten. Only later repeats apply around myCol.

@@ -155,7 +155,7 @@ public float _TopNumRandom;
 
         }
         if (pipes) InvokeRepeating("SpawnSticks", 1.5f, 1.5f);
-        if (barriers) InvokeRepeating("SpawnBarrierRoutine", 1.5f, 0.7f);
+        if (barriers) InvokeRepeating("SpawnBarrierRoutine", 1.5f, 1.5f);
         // _rate holds whatever the last UpdateSpawners(amount, rate) set; before that call it is
         // 0.
         if (spawnBigMines || dark || pipes) InvokeRepeating("ControlledSpawnManager", _rate, _rate);

@@ -8,6 +8,7 @@ public class NiceText : UnityEngine.MonoBehaviour
 	{
 		NiceText self = this;
 		myText.text = myString;
+		StopAllCoroutines();
 		StartCoroutine(self.AcitvateText());
 	}
 	

@@ -9,8 +9,8 @@ public class RoateAroundParent : UnityEngine.MonoBehaviour
 	public virtual void  Start()
 	{
 		// Re-rolls until the speed is non-zero. The cast truncates toward zero, so a speedRange
-		// below 1 can never leave this loop.
-		while (spinSpeed == 0)
+		// of 1 or less leaves the speed at 0 and the object does not spin.
+		while (spinSpeed == 0 && speedRange > 1)
 		{
 			spinSpeed = (int)UnityEngine.Random.Range(-speedRange, speedRange);
 		}

@@ -116,9 +116,8 @@ public class SoundManager : MonoBehaviour
     {
         if (_isMusicOn)
         {
-            // Only as many players as the array has clips are tried, so a small array can give up
-            // while later players sit idle.
-            for (int i = 0; i < Mathf.Min(myArray.Length, myPlayers.Length); i++)
+            // Every player is tried, unless the array has no clips to play.
+            for (int i = 0; myArray.Length > 0 && i < myPlayers.Length; i++)
             {
                 // A new random clip is drawn for each player tried, not once per call.
                 int randomSnd = UnityEngine.Random.Range(0, myArray.Length);

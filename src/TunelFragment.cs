@@ -83,9 +83,9 @@ public class TunelFragment : UnityEngine.MonoBehaviour
 	{
 		tris.Clear();
 		int vert_count;
-		// verts.Count / 2 is the count of one ring. Each vertex gets two triangles joining it to
-		// its neighbour on both rings.
-		for (int i = 0; i < (verts.Count / 2); i++) {
+		// Each vertex of the back ring gets two triangles joining it to its neighbour on both
+		// rings. With a single ring there is no back ring, so no triangles are made.
+		for (int i = 0; i < (verts.Count - numPoints); i++) {
 			vert_count = i;
 			// The last vertex wraps around to index 0 and to index numPoints, which closes the
 			// tube.

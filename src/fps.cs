@@ -27,8 +27,8 @@ public class fps : MonoBehaviour
     public virtual void Update()
     {
         timeleft -= Time.deltaTime;
-        // Sums the frame rate in game time, so at timeScale 2 a 60 fps frame counts as 120.
-        accum += Time.timeScale / Time.deltaTime;
+        // Sums the real frame rate, which a paused or sped-up time scale does not change.
+        accum += 1 / Time.unscaledDeltaTime;
         frames++;
         // Shows the mean over the interval, e.g. 30 frames summing to 1800 prints "60.00", then
         // resets.

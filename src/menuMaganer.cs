@@ -78,6 +78,7 @@ public class menuMaganer : MonoBehaviour
 		sensitivtySlider.value = sensitivity;
 		musicToggle.isOn = IntToBool(PlayerPrefs.GetInt("music", 1));
 		vibrToggle.isOn = IntToBool(PlayerPrefs.GetInt("vibr", 1));
+		visualToggle.isOn = IntToBool(PlayerPrefs.GetInt("visual", 0));
 		bloomToggle.isOn = IntToBool(PlayerPrefs.GetInt("bloom", 1));
 		
 		

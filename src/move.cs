@@ -61,7 +61,7 @@ public class move : MonoBehaviour
     {
         UpdateLabels();
         Diff();
-        Time.timeScale = 1;
+        Time.timeScale = timeSpeed;
         // Speeds the game up every 15 seconds, and these seconds are themselves scaled by the
         // rising timeScale.
         InvokeRepeating("UpdateTimeScale", 15, 15);

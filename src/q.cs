@@ -39,6 +39,7 @@ public class q:MonoBehaviour{
 	public bool iAmOnEvent;
 	private bool _isInvokeDone = false;
 	private int _counter = 0;
+	private int _eventsInAll = 0;
 	private int _replaceDelay = 0;
 
 	public Color myBlackColor;
@@ -54,6 +55,7 @@ public class q:MonoBehaviour{
 
 		SetDefaultSpawning();
 		SetEventList();
+		_eventsInAll = LevelList.Count;
 	}
 	private void ShowInfoButton(){
 		myInfoButton.AnimIn();
@@ -129,10 +131,8 @@ public class q:MonoBehaviour{
 				int _events = PlayerPrefs.GetInt("EventCounter",0);
 				_events++;
 				PlayerPrefs.SetInt("EventCounter", _events);
-				// This is integer division against the list after removal. With 10 events, the
-				// first pick leaves 9, so 1/9 gives 0. Progress only becomes nonzero once the
-				// count seen reaches the count remaining.
-				myAchievManager.UnlockAchievement(Achievements.Geograph, _events/LevelList.Count);
+				// Integer division by all the events, so the progress is 0 until every one has been seen.
+				myAchievManager.UnlockAchievement(Achievements.Geograph, _events/_eventsInAll);
 				PlayerPrefs.SetInt(_curLevelName,1);
 			}
 		}

@@ -65,8 +65,9 @@ public class resurectManager : MonoBehaviour {
 	/// </summary>
 	public void TimeBarCounter()
 	{
-		// Stops at 0.3 instead of 0 so the bar clamps to empty rather than going below zero.
-		if(_timer > 0.3f)
+		// Counts down only while a whole second is left, so the bar stops at empty rather than
+		// going below zero.
+		if(_timer >= 1)
 		{
 			_timer-=1;
 		}
@@ -120,6 +121,7 @@ public class resurectManager : MonoBehaviour {
 		
 		StartCoroutine(myEffectManager.ActivateShield()); 
 		CancelInvoke("PumpIt");
+		CancelInvoke("TimeBarCounter");
 		myScoreManager.didLose = false;
 		Debug.Log("wskzreszam bo obejrzalem");
 		myPanelManager.HidePanel(TrueLoseItPanel);
@@ -156,6 +158,7 @@ public class resurectManager : MonoBehaviour {
 			PumpItPanel.active = false;
 			myScoreManager.EndOfGame();
 			myPanelManager.ShowPanel(TrueLoseItPanel);
+			_timer = TimeCountDown;
 			InvokeRepeating("TimeBarCounter", 0, 1);
 			
 			break;

@@ -21,15 +21,15 @@ public class rotating : MonoBehaviour
         {
             // Each enabled axis turns by 3 × deltaTime × its factor per call; a zero factor skips
             // that axis.
-            transform.Rotate(transform.forward * Time.deltaTime * 3 * doForward);
+            transform.Rotate(Vector3.forward * Time.deltaTime * 3 * doForward);
         }
         if (doUp != 0)
         {
-            transform.Rotate(transform.up * Time.deltaTime * 3 * doUp);
+            transform.Rotate(Vector3.up * Time.deltaTime * 3 * doUp);
         }
         if (doRight != 0)
         {
-            transform.Rotate(transform.right * Time.deltaTime * 3 * doRight);
+            transform.Rotate(Vector3.right * Time.deltaTime * 3 * doRight);
         }
     }
 }

@@ -34,7 +34,9 @@ public class BallsTests
 		}
 		using (Play p = new Play("balls", "string diff Ultra", "int music 0"))
 		{
-			p.Wait(15.1f);
+			p.Wait(0.1f);
+			Assert.Equal(3, Time.timeScale);
+			p.Wait(5.1f);
 			Assert.Equal(3.1f, Time.timeScale, 3);
 			Assert.False(p.Get<AudioSource>("Camera").enabled);
 		}

@@ -22,6 +22,10 @@ public class GameTests
 			Assert.False(p.Get<FastBloom>("Camera").enabled);
 			p.Wait(4);
 			Assert.True(p.Get<CameraMove>("Player").speed > 60);
+			GameManager game = p.Get<GameManager>("GameManager");
+			game.GameSpeed = 45;
+			game.UpdateGameSpeed();
+			Assert.Equal(0.75f, p.Get<CameraSmoothFollow>("Camera").speed);
 			p.Do("send GameManager Play").Wait(3);
 			Assert.Equal(1, p.Count("[ads] showing an ad"));
 		}
@@ -405,6 +409,10 @@ public class BarrierPipeSlowAndPumpTests
 			Assert.False(p.Find("LosePanel").active);
 			Assert.False(score.didLose);
 			Assert.Equal(":( :( :(", p.Get<Text>("WatchAdInfo").text);
+			score.myFuel = 0;
+			p.Wait(1.1f);
+			Assert.True(p.Find("LosePanel").active);
+			Assert.InRange(((RectTransform)p.Find("TimeBar").transform).sizeDelta.x, 639, 721);
 		}
 	}
 

@@ -11,6 +11,7 @@ namespace UnityEngine
 	{
 		public static float timeScale = 1;
 		public static float deltaTime { get; internal set; } = Engine.FrameTime;
+		public static float unscaledDeltaTime { get { return Engine.FrameTime; } }
 		public static float time { get; internal set; }
 	}
 
