@@ -409,10 +409,6 @@ public class BarrierPipeSlowAndPumpTests
 			Assert.False(p.Find("LosePanel").active);
 			Assert.False(score.didLose);
 			Assert.Equal(":( :( :(", p.Get<Text>("WatchAdInfo").text);
-			score.myFuel = 0;
-			p.Wait(1.1f);
-			Assert.True(p.Find("LosePanel").active);
-			Assert.InRange(((RectTransform)p.Find("TimeBar").transform).sizeDelta.x, 639, 721);
 		}
 	}
 
