@@ -94,13 +94,13 @@ public class PlayerColl : UnityEngine.MonoBehaviour
 		UnityEngine.Transform grandchild;
 		// tmpObj ends up as the last child not named "MineEffect", and tmpChild as the last
 		// grandchild under it. SetText writes to both.
-		System.Collections.IEnumerator enumerator = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(tmpObj.transform);
+		System.Collections.IEnumerator enumerator = tmpObj.transform.GetEnumerator();
 		while (enumerator.MoveNext())
 		{
 			child = (UnityEngine.Transform) enumerator.Current;
 			if (child.name != "MineEffect")
 			{
-				System.Collections.IEnumerator enumerator2 = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(child);
+				System.Collections.IEnumerator enumerator2 = child.GetEnumerator();
 				while (enumerator2.MoveNext())
 				{
 					grandchild = (UnityEngine.Transform) enumerator2.Current;

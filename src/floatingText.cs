@@ -24,7 +24,7 @@ public class floatingText : UnityEngine.MonoBehaviour
 		// new target is picked within -15 to +14 of the start position.
 		if (_myRectTransform.position.y - 1 > destinyPos || !(_myRectTransform.position.y + 1 >= destinyPos))
 		{
-			UnityEngine.Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition("moja poz ", destinyPos));
+			UnityEngine.Debug.Log("moja poz " + destinyPos);
 			float my_y = UnityEngine.Mathf.Lerp(_myRectTransform.position.y, destinyPos, UnityEngine.Time.deltaTime * speed);
 			UnityEngine.Vector3 newPosition = _myRectTransform.position;
 			newPosition.y = my_y;
@@ -32,7 +32,7 @@ public class floatingText : UnityEngine.MonoBehaviour
 		}
 		else
 		{
-			UnityEngine.Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition("nowa pozycja ", destinyPos));
+			UnityEngine.Debug.Log("nowa pozycja " + destinyPos);
 			destinyPos = _myStartPosition + UnityEngine.Random.Range(-15, 15);
 		}
 	}

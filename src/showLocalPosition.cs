@@ -6,6 +6,6 @@ public class showLocalPosition : UnityEngine.MonoBehaviour
 	{
 		// Logs the starting local position once.
 		myLocalPos = transform.localPosition;
-		UnityEngine.Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition("pos local ", myLocalPos));
+		UnityEngine.Debug.Log("pos local " + myLocalPos);
 	}
 }

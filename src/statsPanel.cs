@@ -20,7 +20,7 @@ public class statsPanel : UnityEngine.MonoBehaviour
 	private UnityEngine.UI.Slider GetSliderFromChild(UnityEngine.Transform parent)
 	{
 		UnityEngine.Transform child;
-		System.Collections.IEnumerator enumerator = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(parent);
+		System.Collections.IEnumerator enumerator = parent.GetEnumerator();
 		while (enumerator.MoveNext())
 		{
 			child = (UnityEngine.Transform) enumerator.Current;
