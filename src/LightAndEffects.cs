@@ -50,7 +50,6 @@ public class LightAndEffects : UnityEngine.MonoBehaviour
 	
 	private void  RandomColor()
 	{
-		LightAndEffects self = this;
 		_randomCol = new UnityEngine.Color(UnityEngine.Random.Range(0f, 1f), UnityEngine.Random.Range(0f, 1f), UnityEngine.Random.Range(0f, 1f));
 		_notTheColor = true;
 		UnityEngine.Vector3 sum = new UnityEngine.Vector3(_randomCol.r, _randomCol.g, _randomCol.b);
@@ -59,7 +58,7 @@ public class LightAndEffects : UnityEngine.MonoBehaviour
 		// for example (0.2, 0.2, 0.2) gives about 0.35.
 		if (!(sum.magnitude >= 0.4f))
 		{
-			self.RandomColor();
+			RandomColor();
 		}
 	}
 	
@@ -95,7 +94,6 @@ public class LightAndEffects : UnityEngine.MonoBehaviour
 	
 	public virtual void  BackgroundFluctuationToggle(UnityEngine.Color myCol)
 	{
-		LightAndEffects self = this;
 		if (_fluctuationToggle)
 		{
 			InvokeRepeating("SetColorAround", 0f, 2f);
@@ -105,7 +103,7 @@ public class LightAndEffects : UnityEngine.MonoBehaviour
 			CancelInvoke("SetColorAround");
 		}
 		_fluctuationToggle = !_fluctuationToggle;
-		self.SetColorAround();
+		SetColorAround();
 		// The drift runs first, then the colour is replaced by myCol, so the immediate drift is
 		// overwritten. Only later repeats apply around myCol.
 		_randomCol = myCol;
@@ -113,14 +111,13 @@ public class LightAndEffects : UnityEngine.MonoBehaviour
 	
 	private void  _camBgCoroutine()
 	{
-		LightAndEffects self = this;
 		if (cam.backgroundColor == col)
 		{
 			cam.backgroundColor = UnityEngine.Color.Lerp(cam.backgroundColor, _fluctuateColor, UnityEngine.Time.deltaTime * 3);
 		}
 		else
 		{
-			self.SetColorAround();
+			SetColorAround();
 		}
 	}
 	
@@ -191,8 +188,7 @@ public class LightAndEffects : UnityEngine.MonoBehaviour
 	
 	private void  FullUpdate()
 	{
-		LightAndEffects self = this;
-		self.ChangeLightEpilepsia();
+		ChangeLightEpilepsia();
 		ChangeTileColor();
 	}
 	
@@ -217,7 +213,6 @@ public class LightAndEffects : UnityEngine.MonoBehaviour
 	
 	private void  RandomColorEpilepsia()
 	{
-		LightAndEffects self = this;
 		UnityEngine.Debug.Log("zmieniam kolorek");
 		_randomCol = new UnityEngine.Color(UnityEngine.Random.Range(0f, 1f), UnityEngine.Random.Range(0f, 1f), UnityEngine.Random.Range(0f, 1f));
 		_notTheColor = true;
@@ -227,7 +222,7 @@ public class LightAndEffects : UnityEngine.MonoBehaviour
 		// threshold.
 		if (!(sum.magnitude >= 0.2f))
 		{
-			self.RandomColor();
+			RandomColor();
 		}
 	}
 }

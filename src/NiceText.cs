@@ -6,10 +6,9 @@ public class NiceText : UnityEngine.MonoBehaviour
 	public int animatorCount;
 	public virtual void  NiceTextShow(string myString)
 	{
-		NiceText self = this;
 		myText.text = myString;
 		StopAllCoroutines();
-		StartCoroutine(self.AcitvateText());
+		StartCoroutine(AcitvateText());
 	}
 	
 	private System.Collections.IEnumerator AcitvateText()

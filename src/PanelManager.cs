@@ -86,9 +86,8 @@ public class PanelManager : MonoBehaviour {
 		if (_myBgImage.color.a < 248/255f) {
 
 			//darken big
-			float _tmpfloat = Mathf.Lerp (_myBgImage.color.a, 250/255f, Time.deltaTime * 1.3f);
 			Color _tmpCol = _myBgImage.color;
-			_tmpCol.a = _tmpfloat;
+			_tmpCol.a = Mathf.Lerp (_myBgImage.color.a, 250/255f, Time.deltaTime * 1.3f);
 			_myBgImage.color = _tmpCol;
 
 			
@@ -98,9 +97,8 @@ public class PanelManager : MonoBehaviour {
 		} else {
 
 			//set
-			int _tmpfloat=1;
 			Color _tmpCol = _myBgImage.color;
-			_tmpCol.a = _tmpfloat;
+			_tmpCol.a = 1;
 			_myBgImage.color = _tmpCol;
 
 			myAudio.pitch=0;
@@ -128,11 +126,10 @@ public class PanelManager : MonoBehaviour {
 			//blur again
 			CancelInvoke("DarkenBackGround");
 
-			float _tmpfloat = Mathf.Lerp (_myBgImage.color.a, 0, Time.deltaTime * 1.3f);
 
 
 			_tmpCol = _myBgImage.color;
-			_tmpCol.a = _tmpfloat;
+			_tmpCol.a = Mathf.Lerp (_myBgImage.color.a, 0, Time.deltaTime * 1.3f);
 
 				_myBgImage.color = _tmpCol;
 
@@ -144,11 +141,10 @@ public class PanelManager : MonoBehaviour {
 			//set
 
 
-			int _tmpfloat=0;
 			
 			
 			_tmpCol = _myBgImage.color;
-			_tmpCol.a = _tmpfloat;
+			_tmpCol.a = 0;
 			
 			_myBgImage.color = _tmpCol;
 

@@ -54,8 +54,7 @@ public class PlayerColl : UnityEngine.MonoBehaviour
 		{
 			// A slow-time box is ignored while the time manager reports a recent slow. The box
 			// itself is not destroyed.
-			bool recentlySlowed = myTimeManager.RecenlySlowed;
-			if (!recentlySlowed)
+			if (!myTimeManager.RecenlySlowed)
 			{
 				myTimeManager.SlowBox();
 			}
@@ -77,18 +76,17 @@ public class PlayerColl : UnityEngine.MonoBehaviour
 		}
 	}
 	
-	public virtual void  MakeText(int maze, UnityEngine.Collider other)
+	public virtual void  MakeText(int textKind, UnityEngine.Collider other)
 	{
-		int textKind = maze;
 		if (textKind == 0)
 		{
 			// Type 0 is the bad label and type 1 the good label. Any other value leaves tmpObj as
 			// the previous label.
-			tmpObj = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(this.BadText, other.transform.position, this.transform.rotation) as UnityEngine.GameObject;
+			tmpObj = UnityEngine.Object.Instantiate(this.BadText, other.transform.position, this.transform.rotation) as UnityEngine.GameObject;
 		}
 		else if (textKind == 1)
 		{
-			tmpObj = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(this.GoodText, other.transform.position, this.transform.rotation) as UnityEngine.GameObject;
+			tmpObj = UnityEngine.Object.Instantiate(this.GoodText, other.transform.position, this.transform.rotation) as UnityEngine.GameObject;
 		}
 		UnityEngine.Transform child;
 		UnityEngine.Transform grandchild;
@@ -117,12 +115,11 @@ public class PlayerColl : UnityEngine.MonoBehaviour
 		{
 			r *= -1;
 		}
-		int stringKind = maze;
-		if (stringKind == 0)
+		if (textKind == 0)
 		{
 			BadString(r);
 		}
-		else if (stringKind == 1)
+		else if (textKind == 1)
 		{
 			GoodString(r);
 		}

@@ -35,17 +35,15 @@ public class SmoothChangeScene : UnityEngine.MonoBehaviour
 			CancelInvoke("AnissoBackGround");
 			CancelInvoke("AnissoBackGroundNoVolume");
 			UnityEngine.Debug.Log(" bardzo staram sie");
-			float my_a = UnityEngine.Mathf.Lerp(myDarkImage.color.a, 0.98039216f, UnityEngine.Time.deltaTime * 10);
 			UnityEngine.Color newColor = myDarkImage.color;
-			newColor.a = my_a;
+			newColor.a = UnityEngine.Mathf.Lerp(myDarkImage.color.a, 0.98039216f, UnityEngine.Time.deltaTime * 10);
 			myDarkImage.color = newColor;
 			myAudio.volume = UnityEngine.Mathf.Lerp(myAudio.volume, 0f, UnityEngine.Time.deltaTime * 1.3f);
 		}
 		else
 		{
-			float fullAlpha = 1f;
 			UnityEngine.Color finalColor = myDarkImage.color;
-			finalColor.a = fullAlpha;
+			finalColor.a = 1f;
 			myDarkImage.color = finalColor;
 			myAudio.volume = 0f;
 			CancelInvoke("DarkenBackGround");
@@ -61,17 +59,15 @@ public class SmoothChangeScene : UnityEngine.MonoBehaviour
 		if (myDarkImage.color.a > 0.1f)
 		{
 			CancelInvoke("DarkenBackGround");
-			float my_a = UnityEngine.Mathf.Lerp(myDarkImage.color.a, 0f, UnityEngine.Time.deltaTime * 2);
 			UnityEngine.Color newColor = myDarkImage.color;
-			newColor.a = my_a;
+			newColor.a = UnityEngine.Mathf.Lerp(myDarkImage.color.a, 0f, UnityEngine.Time.deltaTime * 2);
 			myDarkImage.color = newColor;
 			myAudio.volume = UnityEngine.Mathf.Lerp(myAudio.volume, 1f, UnityEngine.Time.deltaTime * 2);
 		}
 		else
 		{
-			float noAlpha = 0f;
 			UnityEngine.Color finalColor = myDarkImage.color;
-			finalColor.a = noAlpha;
+			finalColor.a = 0f;
 			myDarkImage.color = finalColor;
 			myAudio.volume = 1f;
 			CancelInvoke("AnissoBackGround");
@@ -86,18 +82,16 @@ public class SmoothChangeScene : UnityEngine.MonoBehaviour
 		if (myDarkImage.color.a > 0.1f)
 		{
 			CancelInvoke("DarkenBackGround");
-			float my_a = UnityEngine.Mathf.Lerp(myDarkImage.color.a, 0f, UnityEngine.Time.deltaTime * 2);
 			UnityEngine.Color newColor = myDarkImage.color;
-			newColor.a = my_a;
+			newColor.a = UnityEngine.Mathf.Lerp(myDarkImage.color.a, 0f, UnityEngine.Time.deltaTime * 2);
 			myDarkImage.color = newColor;
 			myAudio.volume = UnityEngine.Mathf.Lerp(myAudio.volume, 0.3f, UnityEngine.Time.deltaTime * 2);
 		}
 		else
 		{
 			myAudio.volume = 0.3f;
-			float noAlpha = 0f;
 			UnityEngine.Color finalColor = myDarkImage.color;
-			finalColor.a = noAlpha;
+			finalColor.a = 0f;
 			myDarkImage.color = finalColor;
 			CancelInvoke("AnissoBackGroundNoVolume");
 		}

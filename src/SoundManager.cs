@@ -34,14 +34,12 @@ public class SoundManager : MonoBehaviour
 
     public virtual void Start()
     {
-        if (
-            PlayerPrefs.GetInt("music", 1) == 0)
+        if (PlayerPrefs.GetInt("music", 1) == 0)
         {
             _isMusicOn = false;
             // The music source on this object is turned off; the same flag also silences the
             // effect players below.
-            AudioSource goo = (AudioSource)this.gameObject.GetComponent(typeof(AudioSource));
-            goo.enabled = false;
+            GetComponent<AudioSource>().enabled = false;
         }
         SpawnAudioPlayers();
     }
@@ -87,9 +85,8 @@ public class SoundManager : MonoBehaviour
         }
     }
 
-    public virtual void PlaySound(SoundsTypes e)
+    public virtual void PlaySound(SoundsTypes soundType)
     {
-        SoundsTypes soundType = e;
         if (soundType == SoundsTypes.breakGlass)
         {
             PlaySoundFromArray(glassBreakSounds);

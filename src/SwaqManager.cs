@@ -22,9 +22,8 @@ public class SwaqManager : MonoBehaviour
     /// <summary>
     /// Any other event name shows no text.
     /// </summary>
-    public virtual void SwaqThing(string @event)  
+    public virtual void SwaqThing(string eventName)  
     {
-        string eventName = @event;
         if (eventName == "normal")
         {
             myNiceText.NiceTextShow(GetRandomFromArray(niceTextArray));

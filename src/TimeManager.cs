@@ -54,9 +54,8 @@ public class TimeManager : MonoBehaviour
         }
         
         // The background alpha is cut by the same factor of three as time, volume and pitch.
-        float temp = myVintageBG.color.a / 3;
         var newColor = myVintageBG.color;
-        newColor.a = temp;
+        newColor.a = myVintageBG.color.a / 3;
         myVintageBG.color = newColor;
         
         myAudio.volume = myAudio.volume / 3;
@@ -75,9 +74,8 @@ public class TimeManager : MonoBehaviour
             Time.timeScale = Mathf.Lerp(Time.timeScale, 1, Time.deltaTime * 4);
             myAudio.volume = Mathf.Lerp(myAudio.volume, _volumeLevel, Time.deltaTime * 4);
             myAudio.pitch = Mathf.Lerp(myAudio.pitch, _pitchLevel, Time.deltaTime * 4);
-            float temp = Mathf.Lerp(myVintageBG.color.a, _myVintageBgAlpha, Time.deltaTime * 4);
             var newColor = myVintageBG.color;
-            newColor.a = temp;
+            newColor.a = Mathf.Lerp(myVintageBG.color.a, _myVintageBgAlpha, Time.deltaTime * 4);
             myVintageBG.color = newColor;
         }
         else
@@ -87,12 +85,9 @@ public class TimeManager : MonoBehaviour
             myAudio.volume = _volumeLevel;
             myAudio.pitch = _pitchLevel;
             CancelInvoke("SpeedUpTime");
-            {
-                float temp = _myVintageBgAlpha;
-                var newColor = myVintageBG.color;
-                newColor.a = temp;
-                myVintageBG.color = newColor;
-            }
+            var newColor = myVintageBG.color;
+            newColor.a = _myVintageBgAlpha;
+            myVintageBG.color = newColor;
             
             // The near miss line shows only if no crash came during the slowdown and none has
             // shown in the last 12 seconds.

@@ -36,9 +36,8 @@ public class TunelFragment : UnityEngine.MonoBehaviour
 		CreateAMesh();
 		// The second ring is built 10 units back along z, so the first segment joins the two rings
 		// at their two positions.
-		float zoffset = transform.position.z - 10;
 		UnityEngine.Vector3 newPosition = transform.position;
-		newPosition.z = zoffset;
+		newPosition.z = transform.position.z - 10;
 		transform.position = newPosition;
 		CreateAMesh();
 	}

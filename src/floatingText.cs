@@ -25,9 +25,8 @@ public class floatingText : UnityEngine.MonoBehaviour
 		if (_myRectTransform.position.y - 1 > destinyPos || !(_myRectTransform.position.y + 1 >= destinyPos))
 		{
 			UnityEngine.Debug.Log("moja poz " + destinyPos);
-			float my_y = UnityEngine.Mathf.Lerp(_myRectTransform.position.y, destinyPos, UnityEngine.Time.deltaTime * speed);
 			UnityEngine.Vector3 newPosition = _myRectTransform.position;
-			newPosition.y = my_y;
+			newPosition.y = UnityEngine.Mathf.Lerp(_myRectTransform.position.y, destinyPos, UnityEngine.Time.deltaTime * speed);
 			_myRectTransform.position = newPosition;
 		}
 		else

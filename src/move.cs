@@ -225,11 +225,9 @@ public class move : MonoBehaviour
 
     public virtual void Converter()
     {
-        Transform mark;
         // Replaces every child of parent with a special ball at the same place.
-        foreach (Transform mark_loopVar in parent.transform)
+        foreach (Transform mark in parent.transform)
         {
-            mark = mark_loopVar;
             Instantiate(special, mark.position, special.transform.rotation);
             Destroy(mark.gameObject);
         }
@@ -270,20 +268,17 @@ public class move : MonoBehaviour
     public virtual void SpawnShape()
     {
         int choice = UnityEngine.Random.Range(0, 3);
+        if (choice == 0)
         {
-            int _choiceSwitch = (choice);
-            if (_choiceSwitch == 0)
-            {
-                _across = 0;
-            }
-            else if (_choiceSwitch == 1)
-            {
-                _across = 1;
-            }
-            else if (_choiceSwitch == 2)
-            {
-                _across = 2;
-            }
+            _across = 0;
+        }
+        else if (choice == 1)
+        {
+            _across = 1;
+        }
+        else if (choice == 2)
+        {
+            _across = 2;
         }
     }
 
@@ -334,24 +329,21 @@ public class move : MonoBehaviour
     public virtual void Diff()
     {
         var diff = PlayerPrefs.GetString("diff", "Normal");
+        if (diff == "Easy")
         {
-            string _diffSwitch = (diff);
-            if (_diffSwitch == "Easy")
-            {
-                timeSpeed = 1;
-            }
-            else if (_diffSwitch == "Normal")
-            {
-                timeSpeed = 2;
-            }
-            else if (_diffSwitch == "Hard")
-            {
-                timeSpeed = 2;
-            }
-            else if (_diffSwitch == "Ultra")
-            {
-                timeSpeed = 3;
-            }
+            timeSpeed = 1;
+        }
+        else if (diff == "Normal")
+        {
+            timeSpeed = 2;
+        }
+        else if (diff == "Hard")
+        {
+            timeSpeed = 2;
+        }
+        else if (diff == "Ultra")
+        {
+            timeSpeed = 3;
         }
         Time.timeScale = timeSpeed;
         UpdatePitch();

@@ -23,19 +23,16 @@ public class ringRippleScript : UnityEngine.MonoBehaviour
 		if (counter > 0)
 		{
 			counter -= (1 * rate);
-			float my_a = myImage.color.a - UnityEngine.Time.deltaTime / 2;
 			UnityEngine.Color newColor = myImage.color;
-			newColor.a = my_a;
+			newColor.a = myImage.color.a - UnityEngine.Time.deltaTime / 2;
 			myImage.color = newColor;
 			UnityEngine.Debug.Log("rofie");
-			float my_x = transform.localScale.x + UnityEngine.Time.deltaTime * speed;
 			UnityEngine.Vector3 widerScale = transform.localScale;
-			widerScale.x = my_x;
+			widerScale.x = transform.localScale.x + UnityEngine.Time.deltaTime * speed;
 			transform.localScale = widerScale;
 			// The height is always 1.5 times the width, for example x = 2 gives y = 3.
-			float my_y = transform.localScale.x * 1.5f;
 			UnityEngine.Vector3 tallerScale = transform.localScale;
-			tallerScale.y = my_y;
+			tallerScale.y = transform.localScale.x * 1.5f;
 			transform.localScale = tallerScale;
 		}
 		else

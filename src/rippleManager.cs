@@ -80,17 +80,14 @@ public class rippleManager : MonoBehaviour
         if (_myRippleScript.counter > 0)
         {
             _myRippleScript.counter -= 1 * rate;
-            var _alpha = ((UnityEngine.UI.Image)(_myRipple.GetComponent(typeof(UnityEngine.UI.Image)))).color.a - 1.5f * rate;
             var _color = ((UnityEngine.UI.Image)(_myRipple.GetComponent(typeof(UnityEngine.UI.Image)))).color;
-            _color.a = _alpha;
+            _color.a = ((UnityEngine.UI.Image)(_myRipple.GetComponent(typeof(UnityEngine.UI.Image)))).color.a - 1.5f * rate;
             ((UnityEngine.UI.Image)(_myRipple.GetComponent(typeof(UnityEngine.UI.Image)))).color = _color;
-            var _scale = _myRipple.transform.localScale.x + rate * _myRippleScript.speed * 2;
             var _scaleVector = _myRipple.transform.localScale;
-            _scaleVector.x = _scale;
+            _scaleVector.x = _myRipple.transform.localScale.x + rate * _myRippleScript.speed * 2;
             _myRipple.transform.localScale = _scaleVector;
-            var _scale2 = _myRipple.transform.localScale.y + rate * _myRippleScript.speed * 2;
             var _scaleVector2 = _myRipple.transform.localScale;
-            _scaleVector2.y = _scale2;
+            _scaleVector2.y = _myRipple.transform.localScale.y + rate * _myRippleScript.speed * 2;
             _myRipple.transform.localScale = _scaleVector2;
         }
         else

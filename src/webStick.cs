@@ -7,9 +7,8 @@ public class webStick : MonoBehaviour
     public virtual void Start()
     {
         // Integer Range excludes 360, giving a whole-degree z turn from 0 to 359.
-        var _random = UnityEngine.Random.Range(0, 360);
         var _vector = transform.localEulerAngles;
-        _vector.z = _random;
+        _vector.z = UnityEngine.Random.Range(0, 360);
         transform.localEulerAngles = _vector;
     }
 }
