@@ -15,7 +15,7 @@ public class CollisionDetection : MonoBehaviour {
            
         // Logs every collision; only objects tagged "good" get the extra log line.
         Debug.Log("bumm");
-       string  _colTag =(coll.transform).tag;
+       string  _colTag = coll.transform.tag;
 
         if (_colTag == "good")
             Debug.Log("Goood");

@@ -56,7 +56,7 @@ public class LightAndEffects : UnityEngine.MonoBehaviour
 		UnityEngine.Debug.Log(sum.magnitude);
 		// This re-rolls dark colours. A colour whose RGB vector length is below 0.4 is rejected,
 		// for example (0.2, 0.2, 0.2) gives about 0.35.
-		if (!(sum.magnitude >= 0.4f))
+		if (sum.magnitude < 0.4f)
 		{
 			RandomColor();
 		}
@@ -220,7 +220,7 @@ public class LightAndEffects : UnityEngine.MonoBehaviour
 		UnityEngine.Debug.Log(sum.magnitude);
 		// Below a length of 0.2 this re-rolls by calling RandomColor, which then applies the 0.4
 		// threshold.
-		if (!(sum.magnitude >= 0.2f))
+		if (sum.magnitude < 0.2f)
 		{
 			RandomColor();
 		}

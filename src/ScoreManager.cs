@@ -63,8 +63,8 @@ public class ScoreManager : MonoBehaviour
 
     public virtual void Start()
     {
-        // A negative sleep timeout keeps the screen from dimming or locking during play.
-        Screen.sleepTimeout = (-(1));
+        // Keeps the screen from dimming or locking during play.
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         // Fuel only leaks through this repeating call, so its period scoreCounterRatio sets how
         // often fuel drops.
         InvokeRepeating("ScoreCounter", 0, scoreCounterRatio);
@@ -153,11 +153,11 @@ public class ScoreManager : MonoBehaviour
 
     public virtual void Good(int i)
     {
-        if (((enabled)))
+        if (enabled)
         {
             // The refill grows with the leak speed, so it keeps up as the drain quickens: with i =
             // 1 and speed 0.5 it adds 11 * 0.5 + 5 = 10.5.
-            myFuel += (((((11 * i) * FuelLeakSpeed) + 5)));
+            myFuel += 11 * i * FuelLeakSpeed + 5;
             // This runs before the clamp below, so one leak tick comes off the raised value first.
             FuelLeak();
             SpinAnimation();
@@ -177,7 +177,7 @@ public class ScoreManager : MonoBehaviour
     public virtual void SpinAnimation()
     {
         // Start the tween.
-        if ((_tmpHo != null))
+        if (_tmpHo != null)
         {
             // Completing first snaps the model to its end angle, so the next spin starts from a
             // full turn.
@@ -188,7 +188,7 @@ public class ScoreManager : MonoBehaviour
             _modelStartPos.y, _modelStartPos.z));
         // The sign flips so spins go back and forth between plus and minus 360 degrees from the
         // start angle.
-        _spinAmmount *= (-(1));
+        _spinAmmount *= -1;
     }
 
     public virtual IEnumerator DazeAnimation()
@@ -227,7 +227,7 @@ public class ScoreManager : MonoBehaviour
         mySoundManager.PlaySound(SoundsTypes.boom);
         // A crash costs a flat 10 plus a part that grows with the leak speed: with i = 1 and speed
         // 0.5 that is 15.
-        myFuel -= ((((10 * i) * FuelLeakSpeed) + 10));
+        myFuel -= 10 * i * FuelLeakSpeed + 10;
         // Running a leak tick here ends the game at once if the crash empties the tank.
         FuelLeak();
         if (isAccidentless)

@@ -23,7 +23,7 @@ public class Shield : UnityEngine.MonoBehaviour
 		{
 			gameObject.active = true;
 			toggle = true;
-			InvokeRepeating("ChangeTilig", 0f, 0.033333335f);
+			InvokeRepeating("ChangeTilig", 0f, 1/30f);
 		}
 	}
 	

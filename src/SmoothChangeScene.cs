@@ -29,14 +29,14 @@ public class SmoothChangeScene : UnityEngine.MonoBehaviour
 	{
 		// The Lerp approaches 0.98 and never passes it, so the 0.97 threshold is what ends the
 		// fade.
-		if (myDarkImage.color.a < 0.972549f)
+		if (myDarkImage.color.a < 248/255f)
 		{
 			// Stops any fade-in still running, so the two fades do not fight over the alpha.
 			CancelInvoke("AnissoBackGround");
 			CancelInvoke("AnissoBackGroundNoVolume");
 			UnityEngine.Debug.Log(" bardzo staram sie");
 			UnityEngine.Color newColor = myDarkImage.color;
-			newColor.a = UnityEngine.Mathf.Lerp(myDarkImage.color.a, 0.98039216f, UnityEngine.Time.deltaTime * 10);
+			newColor.a = UnityEngine.Mathf.Lerp(myDarkImage.color.a, 250/255f, UnityEngine.Time.deltaTime * 10);
 			myDarkImage.color = newColor;
 			myAudio.volume = UnityEngine.Mathf.Lerp(myAudio.volume, 0f, UnityEngine.Time.deltaTime * 1.3f);
 		}

@@ -22,7 +22,7 @@ public class floatingText : UnityEngine.MonoBehaviour
 	{
 		// Keeps moving while the object is more than 1 unit from the target. Inside that band, a
 		// new target is picked within -15 to +14 of the start position.
-		if (_myRectTransform.position.y - 1 > destinyPos || !(_myRectTransform.position.y + 1 >= destinyPos))
+		if (_myRectTransform.position.y - 1 > destinyPos || _myRectTransform.position.y + 1 < destinyPos)
 		{
 			UnityEngine.Debug.Log("moja poz " + destinyPos);
 			UnityEngine.Vector3 newPosition = _myRectTransform.position;

@@ -32,9 +32,9 @@ public class fps : MonoBehaviour
         frames++;
         // Shows the mean over the interval, e.g. 30 frames summing to 1800 prints "60.00", then
         // resets.
-        if (!(timeleft > 0))
+        if (timeleft <= 0)
         {
-            _myText.text = (string.Empty + (accum / frames).ToString("f2"));
+            _myText.text = (accum / frames).ToString("f2");
             timeleft = updateInterval;
             accum = 0;
             frames = 0;

@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine's Time, Input, Screen, Application, PlayerPrefs, Debug and
-// Handheld: only the members the game's scripts and the host call.
+// Stand-in for the Unity engine's Time, Input, Screen, SleepTimeout, Application, PlayerPrefs,
+// Debug and Handheld: only the members the game's scripts and the host call.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -58,6 +58,11 @@ namespace UnityEngine
 		public static int width = 1280, height = 720;
 		public static int sleepTimeout;
 		public static ScreenOrientation orientation = ScreenOrientation.LandscapeLeft;
+	}
+
+	public static class SleepTimeout
+	{
+		public const int NeverSleep = -1;
 	}
 
 	public static class Application
