@@ -87,13 +87,13 @@ public class BarrierManager : MonoBehaviour {
 	/// <summary>
 	/// Stops one mini-game by name; ending pipes also hands the swipe count to the swag manager.
 	/// </summary>
-	public void EndEvent(string maze)
+	public void EndEvent(string eventName)
 	{
 
-		if(maze=="barriers")
+		if(eventName=="barriers")
 			doBarriers=false;
 
-		if(maze=="pipes")
+		if(eventName=="pipes")
 		{
 			doWeb=false;
 			mySwagManager.SwaqThing((int)swipeCounter);

@@ -204,12 +204,12 @@ public float _TopNumRandom;
 			float _AngleInRadians = _SpawnerAngle * 2 * Mathf.PI; // Pi * 2 radians means 360 degrees.
 			float _PositionX = Mathf.Sin(_AngleInRadians) * _range;
 			float _PositionY = Mathf.Cos(_AngleInRadians) * _range;
-			Vector3 playerPosition = new Vector3(_PositionX, _PositionY, 0) + transform.position;
+			Vector3 spawnerPosition = new Vector3(_PositionX, _PositionY, 0) + transform.position;
 			
 			//	tutaj spawnia sie gemki, ktore kamera tworzy za soba
-			playerPosition = RotatePointAroundPivot(playerPosition, transform.position , transform.eulerAngles);
+			spawnerPosition = RotatePointAroundPivot(spawnerPosition, transform.position , transform.eulerAngles);
 			
-			var go = Instantiate(Spawner, playerPosition, transform.rotation) as GameObject;
+			var go = Instantiate(Spawner, spawnerPosition, transform.rotation) as GameObject;
 			go.transform.parent = transform;
 		}
         // The event flags are cleared above, so this always returns to plain mode.
@@ -231,11 +231,11 @@ public float _TopNumRandom;
             float _AngleInRadians = _SpawnerAngle * 2 * Mathf.PI; 
             float _PositionX = Mathf.Sin(_AngleInRadians) * _range;
             float _PositionY = Mathf.Cos(_AngleInRadians) * _range;
-            Vector3 playerPosition = new Vector3(_PositionX, _PositionY, 0) + transform.position;
+            Vector3 spawnerPosition = new Vector3(_PositionX, _PositionY, 0) + transform.position;
 			
 			
-            playerPosition = RotatePointAroundPivot(playerPosition, transform.position, transform.eulerAngles);      
-            var go = Instantiate(Spawner, playerPosition, transform.rotation) as GameObject;
+            spawnerPosition = RotatePointAroundPivot(spawnerPosition, transform.position, transform.eulerAngles);      
+            var go = Instantiate(Spawner, spawnerPosition, transform.rotation) as GameObject;
             go.transform.parent = transform;
         }
         InvokeRepeating("ControlledSpawnManager", _rate, _rate);
@@ -283,7 +283,7 @@ public float _TopNumRandom;
     {
         Debug.Log("spawnie barierrry");
 
-        // Starts at 1 s and repeats every 1.5 s, while UnPauseInvokes restarts it at 0.7 s.
+        // Starts at 1 s and repeats every 1.5 s; UnPauseInvokes restarts it at the same rate.
         InvokeRepeating("SpawnBarrierRoutine", 1, 1.5f);
         barriers = true;
     }

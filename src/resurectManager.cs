@@ -137,10 +137,10 @@ public class resurectManager : MonoBehaviour {
 	/// 0 opens the tap-to-revive panel; 1 is the final loss, showing the lose panel and its
 	/// countdown.
 	/// </summary>
-	public void NoFuel(int maze)
+	public void NoFuel(int stage)
 	{
 		
-		switch(maze)
+		switch(stage)
 		{
 		case 0:
 			
