@@ -71,9 +71,9 @@ public class move : MonoBehaviour
 
     public virtual void UpdateLabels()
     {
-        ((UILabel)(LabelLifes.GetComponent(typeof(UILabel)))).text = lifes.ToString();
-        ((UILabel)(LabelCombo.GetComponent(typeof(UILabel)))).text = combo.ToString();
-        ((UILabel)(LabelPoints.GetComponent(typeof(UILabel)))).text = points.ToString();
+        LabelLifes.GetComponent<UILabel>().text = lifes.ToString();
+        LabelCombo.GetComponent<UILabel>().text = combo.ToString();
+        LabelPoints.GetComponent<UILabel>().text = points.ToString();
     }
 
     public virtual void Update()
@@ -178,10 +178,10 @@ public class move : MonoBehaviour
     {
         StartCoroutine_Auto(ShowToast("Hurry Up!"));
         timeSpeed += 0.1f;
-        ((UILabel)(LabelTime.GetComponent(typeof(UILabel)))).color -= new Color(0, 0.05f, 0.05f, 0);
+        LabelTime.GetComponent<UILabel>().color -= new Color(0, 0.05f, 0.05f, 0);
         Time.timeScale = timeSpeed;
         UpdatePitch();
-        ((UILabel)(LabelTime.GetComponent(typeof(UILabel)))).text = (("TimeScale " + (Mathf.Round(timeSpeed * 10) / 10)));
+        LabelTime.GetComponent<UILabel>().text = "TimeScale " + Mathf.Round(timeSpeed * 10) / 10;
         if (timeSpeed > 10 && !_lost)
             Lose();
         StartCoroutine_Auto(WarnClock());
@@ -284,7 +284,7 @@ public class move : MonoBehaviour
 
     public virtual IEnumerator ShowToast(string text)
     {
-        ((UILabel)(LabelToast.GetComponent(typeof(UILabel)))).text = text;
+        LabelToast.GetComponent<UILabel>().text = text;
         LabelToast.active = true;
         yield return new WaitForSeconds(1);
         LabelToast.active = false;
@@ -316,7 +316,7 @@ public class move : MonoBehaviour
         timeSpeed = 1;
         Time.timeScale = 1;
         cam.GetComponent<AudioSource>().Play();
-        ((UILabel)(LabelTime.GetComponent(typeof(UILabel)))).color = new Color(1, 1, 1, 1);
+        LabelTime.GetComponent<UILabel>().color = new Color(1, 1, 1, 1);
         LabelToast.active = false;
         UnderTimeButton.active = false;
         UpdatePitch();

@@ -80,9 +80,9 @@ public class rippleManager : MonoBehaviour
         if (_myRippleScript.counter > 0)
         {
             _myRippleScript.counter -= 1 * rate;
-            var _color = ((UnityEngine.UI.Image)(_myRipple.GetComponent(typeof(UnityEngine.UI.Image)))).color;
-            _color.a = ((UnityEngine.UI.Image)(_myRipple.GetComponent(typeof(UnityEngine.UI.Image)))).color.a - 1.5f * rate;
-            ((UnityEngine.UI.Image)(_myRipple.GetComponent(typeof(UnityEngine.UI.Image)))).color = _color;
+            var _color = _myRipple.GetComponent<UnityEngine.UI.Image>().color;
+            _color.a = _myRipple.GetComponent<UnityEngine.UI.Image>().color.a - 1.5f * rate;
+            _myRipple.GetComponent<UnityEngine.UI.Image>().color = _color;
             var _scaleVector = _myRipple.transform.localScale;
             _scaleVector.x = _myRipple.transform.localScale.x + rate * _myRippleScript.speed * 2;
             _myRipple.transform.localScale = _scaleVector;
