@@ -55,7 +55,7 @@ public class TimeManager : MonoBehaviour
         
         // The background alpha is cut by the same factor of three as time, volume and pitch.
         var newColor = myVintageBG.color;
-        newColor.a = myVintageBG.color.a / 3;
+        newColor.a /= 3;
         myVintageBG.color = newColor;
         
         myAudio.volume = myAudio.volume / 3;

@@ -37,7 +37,7 @@ public class TunelFragment : UnityEngine.MonoBehaviour
 		// The second ring is built 10 units back along z, so the first segment joins the two rings
 		// at their two positions.
 		UnityEngine.Vector3 newPosition = transform.position;
-		newPosition.z = transform.position.z - 10;
+		newPosition.z -= 10;
 		transform.position = newPosition;
 		CreateAMesh();
 	}

@@ -24,11 +24,11 @@ public class ringRippleScript : UnityEngine.MonoBehaviour
 		{
 			counter -= (1 * rate);
 			UnityEngine.Color newColor = myImage.color;
-			newColor.a = myImage.color.a - UnityEngine.Time.deltaTime / 2;
+			newColor.a -= UnityEngine.Time.deltaTime / 2;
 			myImage.color = newColor;
 			UnityEngine.Debug.Log("rofie");
 			UnityEngine.Vector3 widerScale = transform.localScale;
-			widerScale.x = transform.localScale.x + UnityEngine.Time.deltaTime * speed;
+			widerScale.x += UnityEngine.Time.deltaTime * speed;
 			transform.localScale = widerScale;
 			// The height is always 1.5 times the width, for example x = 2 gives y = 3.
 			UnityEngine.Vector3 tallerScale = transform.localScale;

@@ -81,13 +81,13 @@ public class rippleManager : MonoBehaviour
         {
             _myRippleScript.counter -= 1 * rate;
             var _color = _myRipple.GetComponent<UnityEngine.UI.Image>().color;
-            _color.a = _myRipple.GetComponent<UnityEngine.UI.Image>().color.a - 1.5f * rate;
+            _color.a -= 1.5f * rate;
             _myRipple.GetComponent<UnityEngine.UI.Image>().color = _color;
             var _scaleVector = _myRipple.transform.localScale;
-            _scaleVector.x = _myRipple.transform.localScale.x + rate * _myRippleScript.speed * 2;
+            _scaleVector.x += rate * _myRippleScript.speed * 2;
             _myRipple.transform.localScale = _scaleVector;
             var _scaleVector2 = _myRipple.transform.localScale;
-            _scaleVector2.y = _myRipple.transform.localScale.y + rate * _myRippleScript.speed * 2;
+            _scaleVector2.y += rate * _myRippleScript.speed * 2;
             _myRipple.transform.localScale = _scaleVector2;
         }
         else
